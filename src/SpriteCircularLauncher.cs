@@ -1,0 +1,170 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace DistantGalaxies
+{
+    class SpriteCircularLauncher : Sprite 
+    
+    {
+
+        /// <summary>
+        /// Attack cycle. Idle goes to launching, then to a wait. The wait then randomly leads
+        /// either to firing chasers or back to launching, and firing always returns to the wait.
+        /// </summary>
+        public enum StatusCustom
+        {
+            sIDLE,
+            sLAUNCHING,
+            sLAUNCHINGWAIT,
+            sFIRINGBULLETS
+        }
+
+        #region Internal variables
+        /// <summary>
+        /// mElapsed is measured in milliseconds against mWait, the length of the current phase.
+        /// mCircularBullets is the total number of circular shots across all launch phases.
+        /// </summary>
+        private double mElapsed;
+        private double mWait;
+        private int mCircularBullets;
+        private SpriteCircularLauncher.StatusCustom mStatusCustom;
+        #endregion
+
+        #region Constructors
+        public SpriteCircularLauncher():base()
+        {
+            mElapsed = 0;
+            mStatusCustom = SpriteCircularLauncher.StatusCustom.sIDLE;
+            mWait = 3000;
+            mCircularBullets = 25;
+        }
+        #endregion
+
+        #region Public methods
+        /// <summary>
+        /// Boss settings. It holds the scroll until it dies and always shows frame 0.
+        /// </summary>
+        public void LoadContent(ContentManager theContentManager)
+        {
+            LoadContent(theContentManager, "Sprites/bigjaws", 1); 
+            AutoIncreaseFrame = false;
+            StopScrollUntilDies();
+
+            Speed = 50;
+            EnergyMax = 65;
+            Energy = 65;
+            Score = 5000;
+            Damage = 10;
+
+            Stats.Enemies++;
+        }
+        #endregion
+
+        #region Overriden methods
+        public override void Update(GameTime theGameTime)
+        {
+            SpriteBulletChaser mBulletChaser;
+            SpriteCircular mCircular;
+
+            #region Calculate custom status
+            // A phase change resets the timer. No shots are fired on the frame the change happens.
+            if (mElapsed > mWait)
+            {
+                switch (mStatusCustom)
+                {
+                    case SpriteCircularLauncher.StatusCustom.sIDLE:
+                        mStatusCustom = SpriteCircularLauncher.StatusCustom.sLAUNCHING;
+                        mWait = 4000;
+                        mElapsed = 0;
+                        break;
+
+                    case SpriteCircularLauncher.StatusCustom.sLAUNCHING:
+                        mStatusCustom = SpriteCircularLauncher.StatusCustom.sLAUNCHINGWAIT;
+                        mElapsed = 0;
+                        mWait = 5000;
+                        break;
+
+                    case SpriteCircularLauncher.StatusCustom.sLAUNCHINGWAIT:
+                        // When the wait ends, the next phase is chosen at random between firing
+                        // and launching.
+                        if (Utils.RandomBetween(0, 1) == 0)
+                            mStatusCustom = SpriteCircularLauncher.StatusCustom.sFIRINGBULLETS;
+                        else
+                            mStatusCustom = SpriteCircularLauncher.StatusCustom.sLAUNCHING;
+                        mElapsed = 0;
+                        mWait = 4000;
+                        break;
+
+                    case SpriteCircularLauncher.StatusCustom.sFIRINGBULLETS:
+                        mStatusCustom = SpriteCircularLauncher.StatusCustom.sLAUNCHINGWAIT;
+                        mElapsed = 0;
+                        mWait = 5000;
+                        break;
+                }
+            }
+            else
+            {
+                switch (mStatusCustom)
+                {
+                    case SpriteCircularLauncher.StatusCustom.sFIRINGBULLETS:
+                        // About a 5% chance per frame of a chaser, with speed drawn from 300 to
+                        // 350.
+                        if (Utils.RandomBetween(0, 5000) < 250)
+                        {
+                            mBulletChaser = new SpriteBulletChaser(true, 7);
+                            mBulletChaser.LoadContent(this.mContentManager);
+                            mBulletChaser.Speed = Utils.RandomBetween(300, 350);
+                            mBulletChaser.Position = new Vector2(this.Position.X + (DisplayWidth / 2) - (mBulletChaser.DisplayWidth / 2),
+                                                                this.Position.Y + (DisplayHeight / 2));
+                            SpriteList.Add(mBulletChaser);
+                        }
+                        break;
+
+                    case SpriteCircularLauncher.StatusCustom.sLAUNCHING:
+                        // Once the 25 circular shots are used up, launch phases produce nothing.
+                        if (mCircularBullets > 0)
+                        {
+                            // About a 6% chance per frame. Each shot carries damage 2 and gives no
+                            // score.
+                            if (Utils.RandomBetween(0, 5000) < 300)
+                            {
+                                mCircularBullets--;
+                                mCircular = new SpriteCircular(Utils.RandomBetween(45, 180), true, 0, 4);
+                                mCircular.LoadContent(this.mContentManager);
+                                mCircular.Damage = 2;
+                                mCircular.Score = 0;
+                                mCircular.Position = new Vector2(this.Position.X + (DisplayWidth / 2) - (mCircular.DisplayWidth / 2),
+                                                                this.Position.Y + (DisplayHeight / 2));
+                                SpriteList.Add(mCircular);
+                            }
+                        }
+                        break;
+
+
+                }
+            }
+            #endregion
+
+            #region Slide to the center of the screen
+
+            Vector2 mValidatePosition = Vector2.Zero;
+
+            // The boss moves down at Speed only while its top is above the camera's top edge.
+            // After that it holds its position.
+            if (this.Position.Y < Camera.Position.Y)
+                mValidatePosition.Y += 1;
+
+            mValidatePosition = this.Position + mValidatePosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+
+            ValidatePosition(theGameTime, mValidatePosition);
+            #endregion
+
+            mElapsed += theGameTime.ElapsedGameTime.TotalMilliseconds;
+
+            base.Update(theGameTime);
+        }
+        #endregion
+    }
+}
