@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Storage;
 
 namespace DistantGalaxies
 {
@@ -93,7 +92,7 @@ namespace DistantGalaxies
                 return;
 
             // Clamp because alpha can overshoot 255 by up to one increment before reversing.
-            Color color = new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255));
+            Color color = new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255));
 
             float angle = 0;
             float scale = 1f;

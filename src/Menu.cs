@@ -137,7 +137,7 @@ namespace DistantGalaxies
             // The box is drawn with the HealthBar texture stretched to the box size at alpha 115,
             // and is 2 pixels shorter than the text line height. The text is always drawn in gold,
             // whatever colour is passed in.
-            spriteBatch.Draw(mHealthBar, new Rectangle(x, y, boxLength, (int)vTemp.Y - 2), new Color(color.R, color.G, color.B, 115));
+            spriteBatch.Draw(mHealthBar, new Rectangle(x, y, boxLength, (int)vTemp.Y - 2), new Color(color.R, color.G, color.B, (byte)115));
             DrawTextOutline(spriteBatch, text, new Vector2(x, y), Color.Gold);
         }
 
@@ -758,7 +758,7 @@ namespace DistantGalaxies
             spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
             // Only the background image uses the fading alpha. Most text is drawn at full opacity.
             Color color = new Color(255, 255, 255,
-                (byte)(MathHelper.Clamp((float)mAlphaValue, 0, 255)));
+                (int)(MathHelper.Clamp((float)mAlphaValue, 0, 255)));
             Vector2 vTemp = mFont.MeasureString("W");
             switch (mCurrentScreen)
             {

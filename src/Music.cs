@@ -8,7 +8,8 @@ using Microsoft.Xna.Framework.Media;
 namespace DistantGalaxies
 {
     /// <summary>
-    /// Static background music player; songs are found by their content Name, as passed to Play.
+    /// Static background music player; songs are found by the file name that ends the name passed
+    /// to Play ("Music\\menu" finds the song named "menu").
     /// </summary>
     public static class Music
     {
@@ -100,7 +101,7 @@ namespace DistantGalaxies
             // An unknown name leaves the music stopped and mCurrentSong empty.
             foreach (Song aSong in mSongList)
             {
-                if (aSong.Name == name)
+                if (aSong.Name == name.Substring(name.LastIndexOf('\\') + 1))
                 {
                     MediaPlayer.Play(aSong);
                     mCurrentSong = name;

@@ -92,7 +92,7 @@ namespace DistantGalaxies
                     Sprite aSprite = SpriteList.mSpriteList[i];
                     // Other bullets and SpriteBouncerLeftRight are ignored; only visible sprites
                     // count.
-                    if (aSprite != this && aSprite.StatusCurrent == Status.Visible
+                    if (aSprite != this && aSprite.StatusCurrent == Status.Idle
                         && aSprite.GetType() != typeof(SpriteBullet)
                         && aSprite.GetType() != typeof(SpriteBulletChaser)
                         && aSprite.GetType() != typeof(SpriteBulletDirect)
