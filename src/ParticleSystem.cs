@@ -62,14 +62,6 @@ namespace DistantGalaxies
             }
         }
 
-        /// <summary>
-        /// Number of particles alive now.
-        /// </summary>
-        public int ActiveParticles
-        {
-            get { return mParticles.Length - mFreeParticles.Count; }
-        }
-
         protected abstract void InitializeConstants();
 
         protected override void LoadContent()
