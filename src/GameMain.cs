@@ -78,6 +78,7 @@ namespace DistantGalaxies
         SpriteFont mFont;
         Texture2D mHealthBar;
         FadingText mFadingText;
+        Debug mDebug;
         double mGameOverElapsed;
 
         #endregion
@@ -102,7 +103,8 @@ namespace DistantGalaxies
             if (Settings.Debug)
             {
                 Components.Add(new FrameRateComponent(this));
-                Components.Add(new Debug(this));
+                mDebug = new Debug(this);
+                Components.Add(mDebug);
             }
 
             GameStatus = Status.MENU;
@@ -175,6 +177,10 @@ namespace DistantGalaxies
                 SpriteMain.Draw(mSpriteBatch);
                 mSpriteBatch.End();
             }
+
+            // The debug overlay reads the loaded level's tile size, so it shows only with the scene.
+            if (mDebug != null)
+                mDebug.Visible = scene;
 
             // Particles and the fading level text.
             base.Draw(gameTime);
