@@ -546,9 +546,7 @@ namespace DistantGalaxies
 
                     case StatusCustom.sRETURNING:
                         mStatusCustom = StatusCustom.sIDLE;
-                        // mElapsed is not reset here, unlike the other transitions; it already
-                        // exceeds the old 2000 wait, so if the new wait is no larger the idle
-                        // state ends on the next frame.
+                        mElapsed = 0;
                         mWait = 1000 * Utils.RandomBetween(1, 5);    // idle
                         break;
                 }

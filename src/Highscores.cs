@@ -96,7 +96,7 @@ namespace DistantGalaxies
         /// </summary>
         /// <param name="score"></param>
         /// <param name="accuracy"></param>
-        public static void AddHighscore(int score, int accuracy, int level)
+        public static bool AddHighscore(int score, int accuracy, int level)
         {
             // Extract PlayerIndex Gamer
             SignedInGamer gamer = Gamer.SignedInGamers[(Microsoft.Xna.Framework.PlayerIndex)(Config.PlayerIndex)];
@@ -114,8 +114,8 @@ namespace DistantGalaxies
                 else store = "Guest";
             }
 
-            // At this point the name is never null or empty.
-            AddHighscore(store, score, accuracy, level);
+            // At this point the name is never null or empty. True means the save failed.
+            return AddHighscore(store, score, accuracy, level);
         }
 
         /// <summary>

@@ -273,10 +273,9 @@ namespace DistantGalaxies
                             // negative remainder, so the x >= 0 test rejects it.
                             int x = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) % (vTemp.Y + 0));
                             // The row order is flipped relative to the option numbers, so bottom
-                            // row 0 is the highest option (Exit). A touch above the top line gives
-                            // an index past the last option that no case in the switch matches, so
-                            // it does nothing.
-                            if (x < vTemp.Y && x >= 0)
+                            // row 0 is the highest option (Exit). A touch above the top line is
+                            // rejected like one below the bottom line.
+                            if (x < vTemp.Y && x >= 0 && y <= (Guide.IsTrialMode ? 5 : 4))
                             {
                                 if (!Guide.IsTrialMode)
                                     mSelectedOption = 4 - y;
@@ -396,7 +395,7 @@ namespace DistantGalaxies
                         {
                             int y = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) / (vTemp.Y + 0));
                             int x = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) % (vTemp.Y + 0));
-                            if (x < vTemp.Y && x >= 0)
+                            if (x < vTemp.Y && x >= 0 && y <= 4)
                             {
                                 // The Settings rows line up with the Main menu rows drawn from the
                                 // same bottom line, so 4 - y maps the bottom row to Back (4). Row

@@ -57,12 +57,12 @@ namespace DistantGalaxies
             else
                 aVelocity.X -= 1.0f;
 
-            // Vertical speed adds the camera speed so the sprite keeps its place on screen while
-            // the camera scrolls.
+            // Vertical speed adds the camera's upward speed, in units of Speed, so the sprite keeps
+            // its place on screen while the camera scrolls.
             if (mYDirection == 1)
-                aVelocity.Y += 1.0f + Camera.Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                aVelocity.Y += 1.0f - Camera.Speed / (float)Speed;
             else
-                aVelocity.Y -= 1.0f + Camera.Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                aVelocity.Y -= 1.0f + Camera.Speed / (float)Speed;
 
             Vector2 aPossiblePosition = Position + aVelocity * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             ValidatePosition(theGameTime, aPossiblePosition);

@@ -115,8 +115,8 @@ namespace DistantGalaxies
                         Stats.BulletsImpact++;
 
                         aSprite.Energy -= Damage;
-                        // The kill is counted only when energy is exactly 0; if damage takes it
-                        // below zero, no score or kill is recorded here.
+                        // Energy stops at 0, so damage beyond the energy left also counts the
+                        // kill here.
                         if (aSprite.Energy == 0)
                         {
                             Stats.Score += aSprite.Score;

@@ -96,7 +96,7 @@ namespace DistantGalaxies
                 // mT is the longer axis distance in whole pixels. For example, dx 120 and dy 40
                 // give mT 120, so at Speed 60 the bullet reaches the destination after 2 s.
                 if (difX > difY) mT = difX / 1;
-                else mT = difY / 1 ;
+                else mT = Math.Max(difY / 1, 1);
             }
             // f is taken before mt advances, so the first frame sits at the origin. f keeps
             // growing past 1, and the bullet continues past the destination along the same line.
@@ -130,12 +130,12 @@ namespace DistantGalaxies
                 if (collided)
                 {
                     GameMain.Explosion.SetSmall();
-                    GameMain.Explosion.AddParticles(Position);
+                    GameMain.Explosion.AddParticles(position);
                 }
                 else
                 {
                     GameMain.Smoke.SetSmall();
-                    GameMain.Smoke.AddParticles(Position);
+                    GameMain.Smoke.AddParticles(position);
                 }
                 
                 

@@ -83,12 +83,12 @@ namespace DistantGalaxies
                 if (aImpact)
                 {
                     GameMain.Explosion.SetSmall();
-                    GameMain.Explosion.AddParticles(Position);
+                    GameMain.Explosion.AddParticles(aVector);
                 }
                 else
                 {
                     GameMain.Smoke.SetSmall();
-                    GameMain.Smoke.AddParticles(Position);
+                    GameMain.Smoke.AddParticles(aVector);
                 }
                 mStatus = Status.Disabled;
             }

@@ -69,7 +69,7 @@ namespace DistantGalaxies
                 if (aX > aY)
                     mT = aX / 1;
                 else
-                    mT = aY / 1;
+                    mT = Math.Max(aY / 1, 1);
             }
 
             // The fraction is taken before mt grows, so the first frame stays at the start point.
@@ -96,10 +96,10 @@ namespace DistantGalaxies
                 aVector.Y = Position.Y + DisplayHeight / 2;
 
                 GameMain.Explosion.SetSmall();
-                GameMain.Explosion.AddParticles(Position);
+                GameMain.Explosion.AddParticles(aVector);
 
                 GameMain.Smoke.SetSmall();
-                GameMain.Smoke.AddParticles(Position);
+                GameMain.Smoke.AddParticles(aVector);
 
                 mStatus = Status.Disabled;
             }

@@ -85,10 +85,10 @@ namespace DistantGalaxies
                         int distanceInPixelsX = (int)Math.Abs(mPositionDest.X - mPositionOrig.X);
                         int distanceInPixelsY = (int)Math.Abs(mPositionDest.Y - mPositionOrig.Y);
                         // mT is the larger axis distance, so the trip takes about mT / Speed
-                        // seconds; for example 400 pixels at speed 200 takes 2 s. A zero distance
-                        // makes mt / mT undefined.
+                        // seconds; for example 400 pixels at speed 200 takes 2 s. It is at least 1,
+                        // so a zero distance keeps mt / mT defined.
                         if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX / 1;
-                        else mT = (int)(distanceInPixelsY / 1);
+                        else mT = Math.Max((int)(distanceInPixelsY / 1), 1);
                     }
 
                     // The fraction is read before mt advances and is not clamped, so arrival is

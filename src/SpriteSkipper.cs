@@ -97,10 +97,10 @@ namespace DistantGalaxies
                             // bullets never trigger it.
                             if (sprite.GetType() == typeof(SpriteBullet) && (int)sprite.StatusCurrent == (int)Sprite.Status.Idle)
                             {
-                                // There is no lower bound on either axis. Any bullet left of the
-                                // right edge and above a line 20 pixels below the bottom triggers
-                                // the disappearance.
-                                if (sprite.Position.X < Position.X + DisplayWidth && sprite.Position.Y < Position.Y + DisplayHeight + 20)
+                                // A bullet over the eye's width, from its top to a line 20 pixels
+                                // below its bottom, triggers the disappearance.
+                                if (sprite.Position.X + sprite.DisplayWidth > Position.X && sprite.Position.X < Position.X + DisplayWidth &&
+                                    sprite.Position.Y > Position.Y && sprite.Position.Y < Position.Y + DisplayHeight + 20)
                                 {
                                     mStatusCustom = StatusCustom.sDISAPPEARING;
                                     mStatus = Sprite.Status.Blinking;

@@ -107,7 +107,7 @@ namespace DistantGalaxies
                         if (difX > difY)
                             mT = (float)difX / 1;
                         else
-                            mT = (float)difY / 1;
+                            mT = Math.Max((float)difY / 1, 1);
                     }
 
                     // a goes from 0 to 1 and is not clamped; if the target is missed the carrier

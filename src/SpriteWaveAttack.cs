@@ -138,10 +138,10 @@ namespace DistantGalaxies
                             int distanceInPixelsX = (int)Math.Abs(mPositionDest.X - mPositionOrigAttack.X);
                             int distanceInPixelsY = (int)Math.Abs(mPositionDest.Y - mPositionOrigAttack.Y);
                             // mT is the larger axis distance, so the dive lasts about mT / Speed
-                            // seconds; for example 450 pixels at speed 150 takes 3 s. A zero
-                            // distance makes mt / mT undefined.
+                            // seconds; for example 450 pixels at speed 150 takes 3 s. It is at
+                            // least 1, so a zero distance keeps mt / mT defined.
                             if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX / 1;
-                            else mT = distanceInPixelsY / 1;
+                            else mT = Math.Max(distanceInPixelsY / 1, 1);
 
                             mWait = 2000 + 1000 * Utils.RandomBetween(0, 2);
                             mElapsed = 0;

@@ -107,7 +107,7 @@ namespace DistantGalaxies
                     ValidatePosition(theGameTime,nextPosition, out theCollision);
                     // A blocked return gives up and starts patrolling from wherever the sprite
                     // ended up.
-                    if(theCollision) mStatusCustom = StatusCustom.sSTOPPED;
+                    if(theCollision) { mStatusCustom = StatusCustom.sSTOPPED; mPositionOrig = Position; }
                     else if (Math.Abs(Position.X - mPositionOrig.X) <= 5 && 
                              Math.Abs(Position.Y - mPositionOrig.Y) <= 5)
                     {
@@ -142,10 +142,10 @@ namespace DistantGalaxies
                             int distanceInPixelsX = (int)Math.Abs(mPositionDest.X - mPositionOrigAttack.X);
                             int distanceInPixelsY = (int)Math.Abs(mPositionDest.Y - mPositionOrigAttack.Y);
                             // mT is the larger axis distance, so the dive lasts about mT / Speed
-                            // seconds; for example 300 pixels at speed 90 takes about 3.3 s. A
-                            // zero distance makes mt / mT undefined on the first step.
+                            // seconds; for example 300 pixels at speed 90 takes about 3.3 s. It
+                            // is at least 1, so a zero distance keeps mt / mT defined.
                             if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX / 1;
-                            else mT = (int)(distanceInPixelsY / 1);
+                            else mT = Math.Max((int)(distanceInPixelsY / 1), 1);
                             mStatusCustom = StatusCustom.sATTACKING;
                             mWait = 2000 + 1000 * Utils.RandomBetween(0, 1);
                             mElapsed = 0;

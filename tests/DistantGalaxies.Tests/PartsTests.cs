@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Media;
@@ -151,6 +152,51 @@ namespace DistantGalaxies.Tests
             Assert.Equal(Sprite.Status.Disabled, mine.StatusCurrent);
             Assert.Equal(enemy.Score + 50, Stats.Score);
             Assert.Equal(1, Stats.EnemiesKilled);
+        }
+
+        [Fact]
+        public void RandomAttackerWhoseTargetIsWhereItStandsStaysThere()
+        {
+            EmptyLevel();
+            // Whole pixels, as the attacker moves in them.
+            Vector2 place = new Vector2(300, (int)Camera.Position.Y + 200);
+            SpriteRandomAttack enemy = new SpriteRandomAttack();
+            enemy.LoadContent(mGame.Game.Content);
+            enemy.Position = place;
+            typeof(SpriteRandomAttack).GetField("mPositionDest", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(enemy, place);
+            SpriteList.Add(enemy);
+
+            SpriteList.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0)));
+            Assert.Equal(place, enemy.Position);
+        }
+
+        [Fact]
+        public void SkipperEyeHidesOnlyFromPlayerBulletsComingUpUnderIt()
+        {
+            EmptyLevel();
+            SpriteSkipper eye = new SpriteSkipper();
+            eye.LoadContent(mGame.Game.Content);
+            eye.Position = Camera.Position + new Vector2(400, 300);
+            SpriteList.Add(eye);
+
+            void Fire(Vector2 at)
+            {
+                SpriteBullet bullet = new SpriteBullet(180, 1);
+                bullet.LoadContent(mGame.Game.Content);
+                bullet.Position = at;
+                bullet.mStartPosition = at;
+                SpriteList.Add(bullet);
+                SpriteList.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0)));
+            }
+
+            // Far to the left, and far above.
+            Fire(eye.Position + new Vector2(-300, eye.DisplayHeight + 10));
+            Fire(eye.Position + new Vector2(eye.DisplayWidth / 2, -250));
+            Assert.Equal(Sprite.Status.Idle, eye.StatusCurrent);
+
+            Fire(eye.Position + new Vector2(eye.DisplayWidth / 2, eye.DisplayHeight + 10));
+            Assert.Equal(Sprite.Status.Blinking, eye.StatusCurrent);
         }
 
         [Fact]
