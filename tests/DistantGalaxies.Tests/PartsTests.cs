@@ -105,14 +105,22 @@ namespace DistantGalaxies.Tests
         }
 
         /// <summary>
-        /// Fires a player bullet from just below the target and runs the sprites for one frame.
+        /// Fires a player bullet from the target's centre and runs the sprites for one frame.
         /// </summary>
         SpriteBullet Shoot(Sprite target, int damage)
         {
+            return Shoot(target.Position + new Vector2(target.DisplayWidth / 2, target.DisplayHeight / 2), damage);
+        }
+
+        /// <summary>
+        /// Fires a player bullet from the given point and runs the sprites for one frame.
+        /// </summary>
+        SpriteBullet Shoot(Vector2 at, int damage)
+        {
             SpriteBullet bullet = new SpriteBullet(180, damage);
             bullet.LoadContent(mGame.Game.Content);
-            bullet.Position = target.Position + new Vector2(target.DisplayWidth / 2, target.DisplayHeight / 2);
-            bullet.mStartPosition = bullet.Position;
+            bullet.Position = at;
+            bullet.mStartPosition = at;
             SpriteList.Add(bullet);
             SpriteList.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0)));
             return bullet;
@@ -180,22 +188,12 @@ namespace DistantGalaxies.Tests
             eye.Position = Camera.Position + new Vector2(400, 300);
             SpriteList.Add(eye);
 
-            void Fire(Vector2 at)
-            {
-                SpriteBullet bullet = new SpriteBullet(180, 1);
-                bullet.LoadContent(mGame.Game.Content);
-                bullet.Position = at;
-                bullet.mStartPosition = at;
-                SpriteList.Add(bullet);
-                SpriteList.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0)));
-            }
-
             // Far to the left, and far above.
-            Fire(eye.Position + new Vector2(-300, eye.DisplayHeight + 10));
-            Fire(eye.Position + new Vector2(eye.DisplayWidth / 2, -250));
+            Shoot(eye.Position + new Vector2(-300, eye.DisplayHeight + 10), 1);
+            Shoot(eye.Position + new Vector2(eye.DisplayWidth / 2, -250), 1);
             Assert.Equal(Sprite.Status.Idle, eye.StatusCurrent);
 
-            Fire(eye.Position + new Vector2(eye.DisplayWidth / 2, eye.DisplayHeight + 10));
+            Shoot(eye.Position + new Vector2(eye.DisplayWidth / 2, eye.DisplayHeight + 10), 1);
             Assert.Equal(Sprite.Status.Blinking, eye.StatusCurrent);
         }
 
