@@ -601,7 +601,7 @@ namespace DistantGalaxies
             }
                  // calculate next position
                  Vector2 nextPosition = Position +
-                     direction * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                     direction * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
                  ValidatePosition(theGameTime, nextPosition);
 
             // Time is added after the state logic, so the first frame of each state runs with the

@@ -25,7 +25,7 @@ namespace DistantGalaxies
         public override void Draw(GameTime gameTime)
         {
             // Uses the player's position in world coordinates, not screen coordinates.
-            Point theCell = DistantGalaxies.Surface.VectorToCell(GameMain.SpriteMain.Position);
+            Point theCell = Surface.VectorToCell(GameMain.SpriteMain.Position);
             string theData = string.Format("Grid: {0},{1} .World: {2},{3}. Camera: {4},{5}", theCell.X, theCell.Y, GameMain.SpriteMain.Position.X, GameMain.SpriteMain.Position.Y, Camera.Position.X, Camera.Position.Y);
             // Shown as killed over spawned enemies and hits over bullets fired.
             string theStats = string.Format("Enemies: {0}/{1}. Bullets: {2}/{3}", Stats.EnemiesKilled, Stats.Enemies,

@@ -99,7 +99,7 @@ namespace DistantGalaxies
         public static bool AddHighscore(int score, int accuracy, int level)
         {
             // Extract PlayerIndex Gamer
-            SignedInGamer gamer = Gamer.SignedInGamers[(Microsoft.Xna.Framework.PlayerIndex)(Config.PlayerIndex)];
+            SignedInGamer gamer = Gamer.SignedInGamers[Config.PlayerIndex];
             
             // Initialize store var with invalid value
             string store = null;

@@ -260,7 +260,7 @@ namespace DistantGalaxies
                     // Touch!
                     if (touchCollection.Count > 0)
                     {
-                        touchLocation = (TouchLocation)touchCollection[0];
+                        touchLocation = touchCollection[0];
                         if (touchLocation.State == TouchLocationState.Pressed)
                         {
                             // Row index counted upward from the bottom menu line, whose top edge
@@ -268,10 +268,10 @@ namespace DistantGalaxies
                             // tall. Example: with a screen height of 720, a "W" height of 40 and a
                             // touch at Y 559, (720 - 81 - 559) / 40 gives 2, so the row is the
                             // third from the bottom.
-                            int y = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) / (vTemp.Y + 0));
+                            int y = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) / vTemp.Y);
                             // Offset inside the row. A touch below the bottom line gives a
                             // negative remainder, so the x >= 0 test rejects it.
-                            int x = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) % (vTemp.Y + 0));
+                            int x = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) % vTemp.Y);
                             // The row order is flipped relative to the option numbers, so bottom
                             // row 0 is the highest option (Exit). A touch above the top line is
                             // rejected like one below the bottom line.
@@ -390,11 +390,11 @@ namespace DistantGalaxies
                     // Touch!
                     if (touchCollection.Count > 0)
                     {
-                        touchLocation = (TouchLocation)touchCollection[0];
+                        touchLocation = touchCollection[0];
                         if (touchLocation.State == TouchLocationState.Pressed)
                         {
-                            int y = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) / (vTemp.Y + 0));
-                            int x = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) % (vTemp.Y + 0));
+                            int y = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) / vTemp.Y);
+                            int x = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) % vTemp.Y);
                             if (x < vTemp.Y && x >= 0 && y <= 4)
                             {
                                 // The Settings rows line up with the Main menu rows drawn from the
@@ -481,7 +481,7 @@ namespace DistantGalaxies
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
                         (gamePadState.Buttons.B == ButtonState.Pressed && mPreviousGamePadState.Buttons.B == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         CurrentScreen = Screen.Credits;
                     }
@@ -495,7 +495,7 @@ namespace DistantGalaxies
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
                         (gamePadState.Buttons.B == ButtonState.Pressed && mPreviousGamePadState.Buttons.B == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         CurrentScreen = Screen.Main;
                     }
@@ -509,7 +509,7 @@ namespace DistantGalaxies
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
                         (gamePadState.Buttons.B == ButtonState.Pressed && mPreviousGamePadState.Buttons.B == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         CurrentScreen = Screen.Credits2;
                     }
@@ -523,7 +523,7 @@ namespace DistantGalaxies
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
                         (gamePadState.Buttons.B == ButtonState.Pressed && mPreviousGamePadState.Buttons.B == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         CurrentScreen = Screen.Main;
                     }
@@ -536,7 +536,7 @@ namespace DistantGalaxies
 
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         CurrentScreen = Screen.Promo;
                     }
@@ -549,7 +549,7 @@ namespace DistantGalaxies
 
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         CurrentScreen = Screen.Main;
                     }
@@ -562,7 +562,7 @@ namespace DistantGalaxies
 
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         if (Guide.IsTrialMode)
                         {
@@ -591,7 +591,7 @@ namespace DistantGalaxies
 
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         // Confirming fades the screen out. LEVELCOMPLETED is raised only once the
                         // alpha reaches 0, so the frames in between keep running the counters
@@ -608,7 +608,7 @@ namespace DistantGalaxies
                     if ((keyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyDown(Keys.Space) == false) ||
                         (gamePadState.Buttons.A == ButtonState.Pressed && mPreviousGamePadState.Buttons.A == ButtonState.Released) ||
                         (gamePadState.Buttons.B == ButtonState.Pressed && mPreviousGamePadState.Buttons.B == ButtonState.Released) ||
-                        touchCollection.Count > 0 && ((TouchLocation)touchCollection[0]).State == TouchLocationState.Pressed)
+                        touchCollection.Count > 0 && touchCollection[0].State == TouchLocationState.Pressed)
                     {
                         CurrentScreen = Screen.Main;
                     }
@@ -620,7 +620,7 @@ namespace DistantGalaxies
                     // Touch!
                     if (touchCollection.Count > 0)
                     {
-                        touchLocation = (TouchLocation)touchCollection[0];
+                        touchLocation = touchCollection[0];
                         // Pause items start 45 pixels below the top of the centred options panel
                         // and are spaced 40 pixels apart, matching the y values used in Draw.
                         int min = GameMain.ScreenHeight / 2 - mScreenOptions.Height / 2;
@@ -757,7 +757,7 @@ namespace DistantGalaxies
             spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
             // Only the background image uses the fading alpha. Most text is drawn at full opacity.
             Color color = new Color(255, 255, 255,
-                (int)(MathHelper.Clamp((float)mAlphaValue, 0, 255)));
+                (int)(MathHelper.Clamp(mAlphaValue, 0, 255)));
             Vector2 vTemp = mFont.MeasureString("W");
             switch (mCurrentScreen)
             {
@@ -774,19 +774,19 @@ namespace DistantGalaxies
                     if (Guide.IsTrialMode)
                     {
                         AddOption(spriteBatch, "Exit", y - vTemp.Y, mSelectedOption == 5);
-                        AddOption(spriteBatch, "BUY FULL GAME!", y - vTemp.Y * 2 - 0, mSelectedOption == 4);
-                        AddOption(spriteBatch, "Help & Credits", y - vTemp.Y * 3 - 0, mSelectedOption == 3);
-                        AddOption(spriteBatch, "High scores", y - vTemp.Y * 4 - 0, mSelectedOption == 2);
-                        AddOption(spriteBatch, "Settings", y - vTemp.Y * 5 - 0, mSelectedOption == 1);
-                        AddOption(spriteBatch, "Start Trial Mode", y - vTemp.Y * 6 - 0, mSelectedOption == 0);
+                        AddOption(spriteBatch, "BUY FULL GAME!", y - vTemp.Y * 2, mSelectedOption == 4);
+                        AddOption(spriteBatch, "Help & Credits", y - vTemp.Y * 3, mSelectedOption == 3);
+                        AddOption(spriteBatch, "High scores", y - vTemp.Y * 4, mSelectedOption == 2);
+                        AddOption(spriteBatch, "Settings", y - vTemp.Y * 5, mSelectedOption == 1);
+                        AddOption(spriteBatch, "Start Trial Mode", y - vTemp.Y * 6, mSelectedOption == 0);
                     }
                     else
                     {
                         AddOption(spriteBatch, "Exit", y - vTemp.Y, mSelectedOption == 4);
-                        AddOption(spriteBatch, "Help & Credits", y - vTemp.Y * 2 - 0, mSelectedOption == 3);
-                        AddOption(spriteBatch, "High scores", y - vTemp.Y * 3 - 0, mSelectedOption == 2);
-                        AddOption(spriteBatch, "Settings", y - vTemp.Y * 4 - 0, mSelectedOption == 1);
-                        AddOption(spriteBatch, "Start", y - vTemp.Y * 5 - 0, mSelectedOption == 0);
+                        AddOption(spriteBatch, "Help & Credits", y - vTemp.Y * 2, mSelectedOption == 3);
+                        AddOption(spriteBatch, "High scores", y - vTemp.Y * 3, mSelectedOption == 2);
+                        AddOption(spriteBatch, "Settings", y - vTemp.Y * 4, mSelectedOption == 1);
+                        AddOption(spriteBatch, "Start", y - vTemp.Y * 5, mSelectedOption == 0);
                     }
                     DrawTextOutline(spriteBatch, "(C) 2011 SRV", new Vector2(80, GameMain.ScreenHeight - vTemp.Y - 80), Color.DarkCyan);
                     Version version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
@@ -800,19 +800,19 @@ namespace DistantGalaxies
                     y = GameMain.ScreenHeight - 80;
 
                     if (Config.AutoFire)
-                        AddOption(spriteBatch, "Auto-Fire On", y - vTemp.Y * 5 - 0, mSelectedOption == 0);
+                        AddOption(spriteBatch, "Auto-Fire On", y - vTemp.Y * 5, mSelectedOption == 0);
                     else
-                        AddOption(spriteBatch, "Auto-Fire Off", y - vTemp.Y * 5 - 0, mSelectedOption == 0);
+                        AddOption(spriteBatch, "Auto-Fire Off", y - vTemp.Y * 5, mSelectedOption == 0);
 
                     if (Audio.Enabled)
-                        AddOption(spriteBatch, "Sound On", y - vTemp.Y * 4 - 0, mSelectedOption == 1);
+                        AddOption(spriteBatch, "Sound On", y - vTemp.Y * 4, mSelectedOption == 1);
                     else
-                        AddOption(spriteBatch, "Sound Off", y - vTemp.Y * 4 - 0, mSelectedOption == 1);
+                        AddOption(spriteBatch, "Sound Off", y - vTemp.Y * 4, mSelectedOption == 1);
 
                     if (Music.Enabled)
-                        AddOption(spriteBatch, "Music On", y - vTemp.Y * 3 - 0, mSelectedOption == 2);
+                        AddOption(spriteBatch, "Music On", y - vTemp.Y * 3, mSelectedOption == 2);
                     else
-                        AddOption(spriteBatch, "Music Off", y - vTemp.Y * 3 - 0, mSelectedOption == 2);
+                        AddOption(spriteBatch, "Music Off", y - vTemp.Y * 3, mSelectedOption == 2);
 
                     AddOption(spriteBatch, "Back", y - vTemp.Y, mSelectedOption == 4);
                     break;

@@ -21,7 +21,7 @@ namespace DistantGalaxies
 
         public enum Status {Idle, Blinking, Invisible, Disabled}
 
-        public Microsoft.Xna.Framework.Graphics.Texture2D SpriteTexture {
+        public Texture2D SpriteTexture {
 			get { return mSpriteTexture;}}
 
         private bool 					mStopScrollUntilDies;

@@ -60,11 +60,11 @@ namespace DistantGalaxies
             // Vertical speed adds the camera's upward speed, in units of Speed, so the sprite keeps
             // its place on screen while the camera scrolls.
             if (mYDirection == 1)
-                aVelocity.Y += 1.0f - Camera.Speed / (float)Speed;
+                aVelocity.Y += 1.0f - Camera.Speed / Speed;
             else
-                aVelocity.Y -= 1.0f + Camera.Speed / (float)Speed;
+                aVelocity.Y -= 1.0f + Camera.Speed / Speed;
 
-            Vector2 aPossiblePosition = Position + aVelocity * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            Vector2 aPossiblePosition = Position + aVelocity * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             ValidatePosition(theGameTime, aPossiblePosition);
 
             // If ValidatePosition did not accept the proposed X, the sprite hit something and

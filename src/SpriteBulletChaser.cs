@@ -95,8 +95,8 @@ namespace DistantGalaxies
                 int difY = (int)Math.Abs(mPositionDest.Y - mPositionOrig.Y);
                 // mT is the longer axis distance in whole pixels. For example, dx 120 and dy 40
                 // give mT 120, so at Speed 60 the bullet reaches the destination after 2 s.
-                if (difX > difY) mT = difX / 1;
-                else mT = Math.Max(difY / 1, 1);
+                if (difX > difY) mT = difX;
+                else mT = Math.Max(difY, 1);
             }
             // f is taken before mt advances, so the first frame sits at the origin. f keeps
             // growing past 1, and the bullet continues past the destination along the same line.

@@ -69,7 +69,7 @@ namespace DistantGalaxies
             else if (mDirection.Y == -1)
                 aVelocity.Y -= 1;
 
-            Vector2 aPossiblePosition = Position + aVelocity * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            Vector2 aPossiblePosition = Position + aVelocity * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             bool aImpact;
             ValidatePosition(theGameTime, aPossiblePosition,out aImpact);
 

@@ -29,14 +29,14 @@ namespace DistantGalaxies
         private double mElapsed;
         private double mWait;
         private int mCircularBullets;
-        private SpriteCircularLauncher.StatusCustom mStatusCustom;
+        private StatusCustom mStatusCustom;
         #endregion
 
         #region Constructors
         public SpriteCircularLauncher():base()
         {
             mElapsed = 0;
-            mStatusCustom = SpriteCircularLauncher.StatusCustom.sIDLE;
+            mStatusCustom = StatusCustom.sIDLE;
             mWait = 3000;
             mCircularBullets = 25;
         }
@@ -74,31 +74,31 @@ namespace DistantGalaxies
             {
                 switch (mStatusCustom)
                 {
-                    case SpriteCircularLauncher.StatusCustom.sIDLE:
-                        mStatusCustom = SpriteCircularLauncher.StatusCustom.sLAUNCHING;
+                    case StatusCustom.sIDLE:
+                        mStatusCustom = StatusCustom.sLAUNCHING;
                         mWait = 4000;
                         mElapsed = 0;
                         break;
 
-                    case SpriteCircularLauncher.StatusCustom.sLAUNCHING:
-                        mStatusCustom = SpriteCircularLauncher.StatusCustom.sLAUNCHINGWAIT;
+                    case StatusCustom.sLAUNCHING:
+                        mStatusCustom = StatusCustom.sLAUNCHINGWAIT;
                         mElapsed = 0;
                         mWait = 5000;
                         break;
 
-                    case SpriteCircularLauncher.StatusCustom.sLAUNCHINGWAIT:
+                    case StatusCustom.sLAUNCHINGWAIT:
                         // When the wait ends, the next phase is chosen at random between firing
                         // and launching.
                         if (Utils.RandomBetween(0, 1) == 0)
-                            mStatusCustom = SpriteCircularLauncher.StatusCustom.sFIRINGBULLETS;
+                            mStatusCustom = StatusCustom.sFIRINGBULLETS;
                         else
-                            mStatusCustom = SpriteCircularLauncher.StatusCustom.sLAUNCHING;
+                            mStatusCustom = StatusCustom.sLAUNCHING;
                         mElapsed = 0;
                         mWait = 4000;
                         break;
 
-                    case SpriteCircularLauncher.StatusCustom.sFIRINGBULLETS:
-                        mStatusCustom = SpriteCircularLauncher.StatusCustom.sLAUNCHINGWAIT;
+                    case StatusCustom.sFIRINGBULLETS:
+                        mStatusCustom = StatusCustom.sLAUNCHINGWAIT;
                         mElapsed = 0;
                         mWait = 5000;
                         break;
@@ -108,7 +108,7 @@ namespace DistantGalaxies
             {
                 switch (mStatusCustom)
                 {
-                    case SpriteCircularLauncher.StatusCustom.sFIRINGBULLETS:
+                    case StatusCustom.sFIRINGBULLETS:
                         // About a 5% chance per frame of a chaser, with speed drawn from 300 to
                         // 350.
                         if (Utils.RandomBetween(0, 5000) < 250)
@@ -122,7 +122,7 @@ namespace DistantGalaxies
                         }
                         break;
 
-                    case SpriteCircularLauncher.StatusCustom.sLAUNCHING:
+                    case StatusCustom.sLAUNCHING:
                         // Once the 25 circular shots are used up, launch phases produce nothing.
                         if (mCircularBullets > 0)
                         {
@@ -156,7 +156,7 @@ namespace DistantGalaxies
             if (this.Position.Y < Camera.Position.Y)
                 mValidatePosition.Y += 1;
 
-            mValidatePosition = this.Position + mValidatePosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            mValidatePosition = this.Position + mValidatePosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
             ValidatePosition(theGameTime, mValidatePosition);
             #endregion

@@ -67,9 +67,9 @@ namespace DistantGalaxies
                 // mT is the larger of the X and Y distances, so mt/mT reaches 1 after Speed covers
                 // that axis; from (0,0) to (300,100) mT is 300.
                 if (aX > aY)
-                    mT = aX / 1;
+                    mT = aX;
                 else
-                    mT = Math.Max(aY / 1, 1);
+                    mT = Math.Max(aY, 1);
             }
 
             // The fraction is taken before mt grows, so the first frame stays at the start point.

@@ -49,7 +49,7 @@ namespace DistantGalaxies
 
             switch(mStatusCustom)
             {
-                case SpriteLeftRight.StatusCustom.sMOVINGDOWN:
+                case StatusCustom.sMOVINGDOWN:
                     //Deja de bajar
                     if (Position.Y < GameMain.SpriteMain.Position.Y)
                         aVelocity.Y += 1;
@@ -60,7 +60,7 @@ namespace DistantGalaxies
                     mWait = 1500 + Utils.RandomBetween(0, 500);
                     mElapsed = 0;
                     break;
-                case SpriteLeftRight.StatusCustom.sMOVINGLEFTRIGHT:
+                case StatusCustom.sMOVINGLEFTRIGHT:
                     //Se mueve a la izquierd y derecha
                     if (mElapsed > mWait)
                     {
@@ -82,7 +82,7 @@ namespace DistantGalaxies
                         aVelocity.X -= Utils.RandomBetween(1, 3);
 
                     break;
-                case SpriteLeftRight.StatusCustom.sMOVINGUP:
+                case StatusCustom.sMOVINGUP:
                     //Sube  hasta que quede oculto
                     if (Position.Y - GameMain.SpriteMain.Position.Y > -mTop)
                         aVelocity.Y -= 10;
@@ -95,7 +95,7 @@ namespace DistantGalaxies
 
 
                     break;
-                case SpriteLeftRight.StatusCustom.sWAITINGTOSTART:
+                case StatusCustom.sWAITINGTOSTART:
                     //Espera un tiempo oculto
                     if (mElapsed > mWait)
                     {
@@ -116,7 +116,7 @@ namespace DistantGalaxies
             }
             
 
-            Vector2 aPossiblePosition = Position + aVelocity * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            Vector2 aPossiblePosition = Position + aVelocity * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             ValidatePosition(theGameTime, aPossiblePosition);
 
 

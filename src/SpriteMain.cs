@@ -231,7 +231,7 @@ namespace DistantGalaxies
             {
                 mValidatePosition.Y = mValidatePosition.Y = Camera.Position.Y + 50;
             }
-            if (mValidatePosition.Y + (float)DisplayHeight - 1 >= Camera.Position.Y + GameMain.ScreenHeight)
+            if (mValidatePosition.Y + DisplayHeight - 1 >= Camera.Position.Y + GameMain.ScreenHeight)
             {
                 mValidatePosition.Y = Camera.Position.Y + GameMain.ScreenHeight - DisplayHeight;
             }

@@ -16,7 +16,7 @@ namespace DistantGalaxies
             sSTOPPED
         };
 
-        private SpriteRandomAttack.StatusCustom mStatusCustom;
+        private StatusCustom mStatusCustom;
 
         Vector2 mPositionDest;
         Vector2 mPositionOrig;
@@ -87,8 +87,8 @@ namespace DistantGalaxies
                         // mT is the larger axis distance, so the trip takes about mT / Speed
                         // seconds; for example 400 pixels at speed 200 takes 2 s. It is at least 1,
                         // so a zero distance keeps mt / mT defined.
-                        if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX / 1;
-                        else mT = Math.Max((int)(distanceInPixelsY / 1), 1);
+                        if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX;
+                        else mT = Math.Max(distanceInPixelsY, 1);
                     }
 
                     // The fraction is read before mt advances and is not clamped, so arrival is

@@ -95,7 +95,7 @@ namespace DistantGalaxies
                             sprite = SpriteList.mSpriteList[i];
                             // Only exact SpriteBullet instances in Idle status count, so chaser
                             // bullets never trigger it.
-                            if (sprite.GetType() == typeof(SpriteBullet) && (int)sprite.StatusCurrent == (int)Sprite.Status.Idle)
+                            if (sprite.GetType() == typeof(SpriteBullet) && sprite.StatusCurrent == Sprite.Status.Idle)
                             {
                                 // A bullet over the eye's width, from its top to a line 20 pixels
                                 // below its bottom, triggers the disappearance.

@@ -49,7 +49,7 @@ namespace DistantGalaxies
                     aVelocity.Y -= 1;
             }
 
-            Vector2 aPossiblePosition = Position + aVelocity * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            Vector2 aPossiblePosition = Position + aVelocity * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             ValidatePosition(theGameTime, aPossiblePosition);
 
             base.Update(theGameTime);

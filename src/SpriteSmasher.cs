@@ -152,7 +152,7 @@ namespace DistantGalaxies
             }
 
 
-            Vector2 aPossiblePosition = Position + aVelocity * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            Vector2 aPossiblePosition = Position + aVelocity * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             ValidatePosition(theGameTime, aPossiblePosition);
             // Time is added after the move, so the first frame in a new state runs with zero
             // elapsed time.

@@ -74,7 +74,7 @@ namespace DistantGalaxies
             // The origin is placed at the sprite's centre so that Rotation turns it about its
             // middle.
             this.Origin = new Vector2(DisplayWidth / 2, DisplayHeight / 2);
-            this.Rotation = (float)mAngle * (float)(Math.PI / 180);
+            this.Rotation = mAngle * (float)(Math.PI / 180);
 
             Stats.Enemies++;
         }
@@ -129,12 +129,12 @@ namespace DistantGalaxies
                 if (mAngle < mFinalAngle)
                 {
                     mAngle ++;
-                    Rotation = (float)mAngle * (float)(Math.PI / 180);
+                    Rotation = mAngle * (float)(Math.PI / 180);
                 }
                 else if (mAngle > mFinalAngle)
                 {
                     mAngle --;
-                    this.Rotation = (float)mAngle * (float)(Math.PI / 180);
+                    this.Rotation = mAngle * (float)(Math.PI / 180);
                 }
                 else
                 {
@@ -175,7 +175,7 @@ namespace DistantGalaxies
             }
             // Speed is in pixels per second. While turning, mvAux is zero, so the position stays
             // the same.
-            mvAux = this.Position + mvAux * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            mvAux = this.Position + mvAux * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             #endregion
 
             #region Update and check for blocking

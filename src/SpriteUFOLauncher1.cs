@@ -18,7 +18,7 @@ namespace DistantGalaxies
             sSTEP4
         };
 
-        private SpriteUFOLauncher1.StatusCustom mStatusCustom;
+        private StatusCustom mStatusCustom;
 
         double mWait;
         double mElapsed;
@@ -132,7 +132,7 @@ namespace DistantGalaxies
                     mWait = 2000 + Utils.RandomBetween(0, 2);
                     mStatusCustom = StatusCustom.sSTEP1;
                     mDirectionX = -1 + Utils.RandomBetween(0, 2); 
-                    mDirectionY = (-1) + Utils.RandomBetween(0, 2);
+                    mDirectionY = -1 + Utils.RandomBetween(0, 2);
                     // mWaves counts down once per launch cycle; starting at zero destroys the
                     // carrier on its first Update.
                     if (mWaves > 0) mWaves--;
@@ -140,7 +140,7 @@ namespace DistantGalaxies
                     break;
             }
 
-            nextPosition = Position + nextPosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            nextPosition = Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             // Nudges the position by one pixel toward the screen when the step would leave it
             // vertically.
             if (nextPosition.Y < Camera.Position.Y) nextPosition.Y++;

@@ -52,7 +52,7 @@ namespace DistantGalaxies
             Score = 3000;
             Damage = 40;
 
-            (Stats.Enemies)++;
+            Stats.Enemies++;
 
             CalculateTarget();
         }
@@ -105,9 +105,9 @@ namespace DistantGalaxies
                         int difY = (int)Math.Abs(this.mPositionDest.Y - this.mPositionOrig.Y);
 
                         if (difX > difY)
-                            mT = (float)difX / 1;
+                            mT = difX;
                         else
-                            mT = Math.Max((float)difY / 1, 1);
+                            mT = Math.Max(difY, 1);
                     }
 
                     // a goes from 0 to 1 and is not clamped; if the target is missed the carrier

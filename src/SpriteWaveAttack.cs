@@ -19,7 +19,7 @@ namespace DistantGalaxies
             sATTACK
         };
 
-        private SpriteWaveAttack.StatusCustom mStatusCustom;
+        private StatusCustom mStatusCustom;
 
         double mWait;
         double mElapsed;
@@ -92,7 +92,7 @@ namespace DistantGalaxies
                             mDistance = 0;
                         }
 
-                        nextPosition = Position + nextPosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                        nextPosition = Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
                         ValidatePosition(theGameTime, nextPosition);
                     }
                     break;
@@ -110,7 +110,7 @@ namespace DistantGalaxies
                         if (Position.Y > mPositionOrig.Y) nextPosition.Y--;
                     }
 
-                    nextPosition = Position + nextPosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                    nextPosition = Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
                     ValidatePosition(theGameTime, nextPosition, out theCollision);
                     if(theCollision) mStatusCustom = StatusCustom.sIDLE;
                     else if (Math.Abs(Position.X - mPositionOrig.X) <= 5 &&
@@ -140,8 +140,8 @@ namespace DistantGalaxies
                             // mT is the larger axis distance, so the dive lasts about mT / Speed
                             // seconds; for example 450 pixels at speed 150 takes 3 s. It is at
                             // least 1, so a zero distance keeps mt / mT defined.
-                            if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX / 1;
-                            else mT = Math.Max(distanceInPixelsY / 1, 1);
+                            if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX;
+                            else mT = Math.Max(distanceInPixelsY, 1);
 
                             mWait = 2000 + 1000 * Utils.RandomBetween(0, 2);
                             mElapsed = 0;
@@ -153,7 +153,7 @@ namespace DistantGalaxies
                     {
                         nextPosition = Vector2.Zero;
                         nextPosition.Y++;
-                        nextPosition = Position + nextPosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                        nextPosition = Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
                         ValidatePosition(theGameTime, nextPosition, out theCollision);
                         if (theCollision) mStatusCustom = StatusCustom.sIDLE;
                     }

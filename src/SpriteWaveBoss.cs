@@ -46,7 +46,7 @@ namespace DistantGalaxies
             // it at that line.
             if (Position.Y < Camera.Position.Y) nextPosition.Y += 1;
 
-            nextPosition = Position + nextPosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            nextPosition = Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             ValidatePosition(theGameTime, nextPosition);
 
             if (Vector2.Distance(mPositionOrig, Position) > 80)

@@ -18,7 +18,7 @@ namespace DistantGalaxies
             sATTACKING
         };
 
-        private SpriteWaveUpDown.StatusCustom mStatusCustom;
+        private StatusCustom mStatusCustom;
 
         double mWait;
         double mElapsed;
@@ -84,7 +84,7 @@ namespace DistantGalaxies
 
                     // The unit direction is scaled by Speed in pixels per second and by the frame
                     // time, so movement does not depend on frame rate.
-                    nextPosition = Position + nextPosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                    nextPosition = Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
                     ValidatePosition(theGameTime, nextPosition);
                     break;
 
@@ -103,7 +103,7 @@ namespace DistantGalaxies
                         if (Position.Y > mPositionOrig.Y) nextPosition.Y--;
                     }
 
-                    nextPosition = Position + nextPosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                    nextPosition = Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
                     ValidatePosition(theGameTime,nextPosition, out theCollision);
                     // A blocked return gives up and starts patrolling from wherever the sprite
                     // ended up.
@@ -144,8 +144,8 @@ namespace DistantGalaxies
                             // mT is the larger axis distance, so the dive lasts about mT / Speed
                             // seconds; for example 300 pixels at speed 90 takes about 3.3 s. It
                             // is at least 1, so a zero distance keeps mt / mT defined.
-                            if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX / 1;
-                            else mT = Math.Max((int)(distanceInPixelsY / 1), 1);
+                            if (distanceInPixelsX > distanceInPixelsY) mT = distanceInPixelsX;
+                            else mT = Math.Max(distanceInPixelsY, 1);
                             mStatusCustom = StatusCustom.sATTACKING;
                             mWait = 2000 + 1000 * Utils.RandomBetween(0, 1);
                             mElapsed = 0;
@@ -155,7 +155,7 @@ namespace DistantGalaxies
                     {
                         nextPosition = Vector2.Zero;
                         nextPosition.Y++;
-                        nextPosition = Position + nextPosition * (float)Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+                        nextPosition = Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
                         ValidatePosition(theGameTime, nextPosition);
                     }
                     break;

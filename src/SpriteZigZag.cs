@@ -44,7 +44,7 @@ namespace DistantGalaxies
             Speed = 100;
             mAngle = 0;
 
-            (Stats.Enemies)++;
+            Stats.Enemies++;
 
             // -1 marks the sway centre as unset until the first Update captures Position.X.
             mPositionOrig.X = -1;

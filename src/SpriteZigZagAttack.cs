@@ -55,7 +55,7 @@ namespace DistantGalaxies
             // Half the configured amplitude, scaled with the sprite.
             mOscillation = mOscillation * Scale / 2;
 
-            (Stats.Enemies)++;
+            Stats.Enemies++;
         }
 
         public override void Update(GameTime theGameTime)

@@ -139,7 +139,7 @@ namespace DistantGalaxies
                     tileDestRectangle.X = xPos * mTileDisplayWidth - (int) Camera.Position.X;
                     tileDestRectangle.Y = yPos * mTileDisplayHeight - (int) Camera.Position.Y;
 
-                    int index = (int) mMap[yPos, xPos];
+                    int index = mMap[yPos, xPos];
 
                     // Zero marks an empty cell; other values are 1-based indices into the tile
                     // sheet.
