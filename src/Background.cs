@@ -59,7 +59,6 @@ namespace DistantGalaxies
         public static void Load(short[,] map, MapData.GFX_BITMAP_DATA bmpinfo)
         {
             mBmpInfo = bmpinfo;
-            mMap = new short[map.GetLength(0), map.GetLength(1)];
             mMap = map;
             // Setting Scale here also works out the map size and tile display size.
             Scale = 1;
@@ -68,19 +67,16 @@ namespace DistantGalaxies
         public static void Draw(SpriteBatch spriteBatch, GraphicsDevice gd)
         {
             //  calculates the cells that can be seen on the screen
-            Point mMapIniInv = VectorToCell(Camera.Position);
+            Point startCell = VectorToCell(Camera.Position);
             // Covers one extra tile each way so partly visible tiles at the edges are drawn.
-            Point mMapEndInv = VectorToCell(Camera.Position + ViewPortVector());							
+            Point endCell = VectorToCell(Camera.Position + ViewPortVector());							
 
-            Point mMapIniInvP = new Point();
-            Point mMapEndInvP = new Point();
+            Point parallaxStartCell = new Point();
             //  parallax effect n/4
-            mMapIniInvP.X = mMapIniInv.X / 4;
+            parallaxStartCell.X = startCell.X / 4;
             // The start cell is divided by 4 to match the quarter-speed scroll used for the tile
             // positions below.
-            mMapIniInvP.Y = mMapIniInv.Y / 4;
-            mMapEndInvP.X = mMapEndInv.X;
-            mMapEndInvP.Y = mMapEndInv.Y;
+            parallaxStartCell.Y = startCell.Y / 4;
  
             //  initialize our destination rectangle for tile drawing
             Rectangle destRect = new Rectangle(0, 0, mTileDisplayWidth, mTileDisplayHeight);
@@ -91,9 +87,9 @@ namespace DistantGalaxies
             if (mScale > 1) gd.SamplerStates[0] = SamplerState.PointClamp;
 
             //  x,y screen coordintes
-		    for(int y = mMapIniInvP.Y; y < mMapEndInvP.Y; y++)
+		    for(int y = parallaxStartCell.Y; y < endCell.Y; y++)
             {
-			    for(int x = mMapIniInvP.X; x < mMapEndInvP.X; x++)
+			    for(int x = parallaxStartCell.X; x < endCell.X; x++)
                 {
 				    //  pixel coordinates
 				    destRect.X = x * mTileDisplayWidth - (int)Camera.Position.X / 4;

@@ -104,13 +104,9 @@ namespace DistantGalaxies
 
             mt = mt + Speed * (float)(theGameTime.ElapsedGameTime.TotalSeconds);
             // Linear interpolation between origin and destination, truncated to whole pixels.
-            float pX = (int)(f * mPositionDest.X + (1 - f) * mPositionOrig.X);
-            float pY = (int)(f * mPositionDest.Y + (1 - f) * mPositionOrig.Y);
-
             Vector2 vPosition = Vector2.Zero;
-
-            vPosition.X = pX;
-            vPosition.Y = pY;
+            vPosition.X = (int)(f * mPositionDest.X + (1 - f) * mPositionOrig.X);
+            vPosition.Y = (int)(f * mPositionDest.Y + (1 - f) * mPositionOrig.Y);
 
             bool collided;
             ValidatePosition(theGameTime, vPosition,out collided);

@@ -158,7 +158,6 @@ namespace DistantGalaxies
             double theta = this.mDegree / 180 * Math.PI * this.Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
             Vector2 temp = Vector2.Zero;
-            Vector2 tempxy = this.Position;
 
             temp.X = (int)(this.mPosCenter.X + (Math.Cos(theta) * (this.mRadio * Scale)));
             temp.Y = (int)(this.mPosCenter.Y - (Math.Sin(theta) * (this.mRadio * Scale)));

@@ -79,11 +79,9 @@ namespace DistantGalaxies
 
             // Linear blend from start to target; it keeps going past the target once the fraction
             // exceeds 1, until range or impact stops it.
-            float aX1 = (int)(aa * mPositionDest.X + (1 - aa) * mPositionOrig.X);
-            float aY1 = (int)(aa * mPositionDest.Y + (1 - aa) * mPositionOrig.Y);
             Vector2 aPossiblePosition = Vector2.Zero;
-            aPossiblePosition.X = aX1;
-            aPossiblePosition.Y = aY1;
+            aPossiblePosition.X = (int)(aa * mPositionDest.X + (1 - aa) * mPositionOrig.X);
+            aPossiblePosition.Y = (int)(aa * mPositionDest.Y + (1 - aa) * mPositionOrig.Y);
 
             bool aImpact;
             ValidatePosition(theGameTime, aPossiblePosition, out aImpact);

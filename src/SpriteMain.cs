@@ -173,7 +173,7 @@ namespace DistantGalaxies
                 // Uses the bullet's width, not its height, as the vertical offset above the ship.
                 valoraux.Y = this.Position.Y - mSpriteBullet.DisplayWidth;
 
-                mSpriteBullet.Position = new Vector2(valoraux.X, valoraux.Y);
+                mSpriteBullet.Position = valoraux;
                 mSpriteBullet.mStartPosition = mSpriteBullet.Position;
 
                 SpriteList.Add(mSpriteBullet);
@@ -229,7 +229,7 @@ namespace DistantGalaxies
             // edge of the screen.
             if (mValidatePosition.Y < Camera.Position.Y + 50)
             {
-                mValidatePosition.Y = mValidatePosition.Y = Camera.Position.Y + 50;
+                mValidatePosition.Y = Camera.Position.Y + 50;
             }
             if (mValidatePosition.Y + DisplayHeight - 1 >= Camera.Position.Y + GameMain.ScreenHeight)
             {

@@ -213,7 +213,7 @@ namespace DistantGalaxies
                         mValidatePosition.X = this.Position.X + (DisplayWidth / 2);
                         mValidatePosition.Y = this.Position.Y + (DisplayHeight / 2);
 
-                        mStatic.Position = new Vector2(mValidatePosition.X, mValidatePosition.Y);
+                        mStatic.Position = mValidatePosition;
 
                         SpriteList.Add(mStatic);
                         mMines--;
@@ -242,7 +242,7 @@ namespace DistantGalaxies
                     mValidatePosition.X = this.Position.X + (DisplayWidth / 2) - (mBullet.DisplayWidth / 2);
                     mValidatePosition.Y = this.Position.Y + (DisplayHeight / 2) - (mBullet.DisplayHeight / 2);
 
-                    mBullet.Position = new Vector2(mValidatePosition.X, mValidatePosition.Y);
+                    mBullet.Position = mValidatePosition;
 
                     SpriteList.Add(mBullet);
                 }

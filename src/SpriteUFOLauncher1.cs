@@ -130,7 +130,6 @@ namespace DistantGalaxies
                     // Unlike the constructor, the random part is not multiplied by 1000, so this
                     // wait is only 2000 ms plus a few milliseconds.
                     mWait = 2000 + Utils.RandomBetween(0, 2);
-                    mStatusCustom = StatusCustom.sSTEP1;
                     mDirectionX = -1 + Utils.RandomBetween(0, 2); 
                     mDirectionY = -1 + Utils.RandomBetween(0, 2);
                     // mWaves counts down once per launch cycle; starting at zero destroys the

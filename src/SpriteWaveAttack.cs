@@ -170,11 +170,9 @@ namespace DistantGalaxies
                         double tempX = mt / mT;
                         mt += (Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds);
 
-                        float x = (int)(tempX * mPositionDest.X + (1 - tempX) * mPositionOrigAttack.X);
-                        float y = (int)(tempX * mPositionDest.Y + (1 - tempX) * mPositionOrigAttack.Y);
                         nextPosition = Vector2.Zero;
-                        nextPosition.X = x;
-                        nextPosition.Y = y;
+                        nextPosition.X = (int)(tempX * mPositionDest.X + (1 - tempX) * mPositionOrigAttack.X);
+                        nextPosition.Y = (int)(tempX * mPositionDest.Y + (1 - tempX) * mPositionOrigAttack.Y);
                         ValidatePosition(theGameTime, nextPosition, out theCollision);
                         // A collision during the dive goes through sIDLE, so the spot where it hit
                         // becomes the new home point.

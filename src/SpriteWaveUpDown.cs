@@ -177,11 +177,9 @@ namespace DistantGalaxies
 
                         // Linear interpolation between the dive start and the target, truncated to
                         // whole pixels.
-                        float x = (int)(tempX * mPositionDest.X + (1 - tempX) * mPositionOrigAttack.X);
-                        float y = (int)(tempX * mPositionDest.Y + (1 - tempX) * mPositionOrigAttack.Y);
                         nextPosition = Vector2.Zero;
-                        nextPosition.X = x;
-                        nextPosition.Y = y;
+                        nextPosition.X = (int)(tempX * mPositionDest.X + (1 - tempX) * mPositionOrigAttack.X);
+                        nextPosition.Y = (int)(tempX * mPositionDest.Y + (1 - tempX) * mPositionOrigAttack.Y);
 
                         if(Utils.RandomBetween(0,5000) < 200)
                         {

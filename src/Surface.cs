@@ -102,9 +102,7 @@ namespace DistantGalaxies
         static public void Load(short[,] map, ushort[,] boundMap, MapData.GFX_BITMAP_DATA bmpinfo)
         {
             m_bmpInfo = bmpinfo;
-            mMap = new short[map.GetLength(0), map.GetLength(1)];
             mMap = (short[,])map.Clone();
-            mBoundMap = new ushort[boundMap.GetLength(0), boundMap.GetLength(1)];
             mBoundMap = (ushort[,])boundMap.Clone();
             // Setting Scale recomputes every derived size from the newly loaded map and tile info.
             Scale = 1;
@@ -114,9 +112,6 @@ namespace DistantGalaxies
         {
             Point initCell = Surface.VectorToCell(Camera.Position);
             Point finalCell = Surface.VectorToCell(Camera.Position + Surface.ViewPortVector());
-            Point temporal = new Point();
-            temporal.X = initCell.X;
-            temporal.Y = initCell.Y;
             Point finalPoint = new Point();
             // Clamp to the map size so the camera near the edge does not index past the array; the
             // start cell is not clamped.
@@ -130,9 +125,9 @@ namespace DistantGalaxies
             if (mScale>1) 
                 gd.SamplerStates[0] = SamplerState.PointClamp;
 
-            for (int yPos = temporal.Y; yPos < finalPoint.Y; yPos++)
+            for (int yPos = initCell.Y; yPos < finalPoint.Y; yPos++)
             {
-                for (int xPos = temporal.X; xPos < finalPoint.X; xPos++)
+                for (int xPos = initCell.X; xPos < finalPoint.X; xPos++)
                 {
 
                     //change to cell location
