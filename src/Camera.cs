@@ -584,7 +584,7 @@ namespace DistantGalaxies
                         break;
                     case StatusCustom.sIDLE:
                         // fire bullets
-                        if (Utils.RandomBetween(0, 5000) < 200)
+                        if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 200)
                         {
                             SpriteBulletChaser bullet;
                             bullet = new SpriteBulletChaser(true, 7);    // 7=type red

@@ -141,7 +141,7 @@ namespace DistantGalaxies
                 mHighscoreList.Sort(mOrderer);
 
                 // Deleting last highscores
-                if (mHighscoreList.Count > 20) mHighscoreList.RemoveRange(20, mHighscoreList.Count - 20);
+                if (mHighscoreList.Count > Constants.Settings.HighscoresMax) mHighscoreList.RemoveRange(Constants.Settings.HighscoresMax, mHighscoreList.Count - Constants.Settings.HighscoresMax);
 
                 // By now the list holds at most 20 entries. A new score lower than the existing
                 // twenty has already been dropped.

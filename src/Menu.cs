@@ -268,10 +268,10 @@ namespace DistantGalaxies
                             // tall. Example: with a screen height of 720, a "W" height of 40 and a
                             // touch at Y 559, (720 - 81 - 559) / 40 gives 2, so the row is the
                             // third from the bottom.
-                            int y = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) / vTemp.Y);
+                            int y = (int)((GameMain.ScreenHeight - Constants.Settings.TitleSafeArea - 1 - touchLocation.Position.Y) / vTemp.Y);
                             // Offset inside the row. A touch below the bottom line gives a
                             // negative remainder, so the x >= 0 test rejects it.
-                            int x = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) % vTemp.Y);
+                            int x = (int)((GameMain.ScreenHeight - Constants.Settings.TitleSafeArea - 1 - touchLocation.Position.Y) % vTemp.Y);
                             // The row order is flipped relative to the option numbers, so bottom
                             // row 0 is the highest option (Exit). A touch above the top line is
                             // rejected like one below the bottom line.
@@ -393,8 +393,8 @@ namespace DistantGalaxies
                         touchLocation = touchCollection[0];
                         if (touchLocation.State == TouchLocationState.Pressed)
                         {
-                            int y = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) / vTemp.Y);
-                            int x = (int)((GameMain.ScreenHeight - 80 - 1 - touchLocation.Position.Y) % vTemp.Y);
+                            int y = (int)((GameMain.ScreenHeight - Constants.Settings.TitleSafeArea - 1 - touchLocation.Position.Y) / vTemp.Y);
+                            int x = (int)((GameMain.ScreenHeight - Constants.Settings.TitleSafeArea - 1 - touchLocation.Position.Y) % vTemp.Y);
                             if (x < vTemp.Y && x >= 0 && y <= 4)
                             {
                                 // The Settings rows line up with the Main menu rows drawn from the
@@ -764,13 +764,13 @@ namespace DistantGalaxies
                 #region Start
                 case Screen.Start:
                     spriteBatch.Draw(mScreenMain, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
-                    DrawCentered(spriteBatch, "PRESS START", GameMain.ScreenHeight - 80 - (int)vTemp.Y, Color.Gold);
+                    DrawCentered(spriteBatch, "PRESS START", GameMain.ScreenHeight - Constants.Settings.TitleSafeArea - (int)vTemp.Y, Color.Gold);
                     break;
                 #endregion
                 #region Main
                 case Screen.Main:
                     spriteBatch.Draw(mScreenMain, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
-                    int y = GameMain.ScreenHeight - 80;
+                    int y = GameMain.ScreenHeight - Constants.Settings.TitleSafeArea;
                     if (Guide.IsTrialMode)
                     {
                         AddOption(spriteBatch, "Exit", y - vTemp.Y, mSelectedOption == 5);
@@ -788,16 +788,16 @@ namespace DistantGalaxies
                         AddOption(spriteBatch, "Settings", y - vTemp.Y * 4, mSelectedOption == 1);
                         AddOption(spriteBatch, "Start", y - vTemp.Y * 5, mSelectedOption == 0);
                     }
-                    DrawTextOutline(spriteBatch, "(C) 2011 SRV", new Vector2(80, GameMain.ScreenHeight - vTemp.Y - 80), Color.DarkCyan);
+                    DrawTextOutline(spriteBatch, "(C) 2011 SRV", new Vector2(Constants.Settings.TitleSafeArea, GameMain.ScreenHeight - vTemp.Y - Constants.Settings.TitleSafeArea), Color.DarkCyan);
                     Version version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
                     DrawTextOutline(spriteBatch, "V" + version.Major + "." + version.Minor,
-                        new Vector2(GameMain.ScreenWidth - 50 - 80, GameMain.ScreenHeight - vTemp.Y - 80), Color.White);
+                        new Vector2(GameMain.ScreenWidth - 50 - Constants.Settings.TitleSafeArea, GameMain.ScreenHeight - vTemp.Y - Constants.Settings.TitleSafeArea), Color.White);
                     break;
                 #endregion
                 #region Settings
                 case Screen.Settings:
                     spriteBatch.Draw(mScreenMain, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
-                    y = GameMain.ScreenHeight - 80;
+                    y = GameMain.ScreenHeight - Constants.Settings.TitleSafeArea;
 
                     if (Config.AutoFire)
                         AddOption(spriteBatch, "Auto-Fire On", y - vTemp.Y * 5, mSelectedOption == 0);
@@ -822,7 +822,7 @@ namespace DistantGalaxies
                     spriteBatch.Draw(mScreenInformation, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
 
                     int x = GameMain.ScreenWidth / 2 - 150;
-                    y = 80;
+                    y = Constants.Settings.TitleSafeArea;
 
                     // POWERUPS
                     DrawBoxed(spriteBatch, "SCORE", x, y, 320, new Color(255, 0, 0));
@@ -875,9 +875,9 @@ namespace DistantGalaxies
                     vTemp = mFont.MeasureString("Gamertag         Score    Lvl   Accur.");
                     float xf = GameMain.ScreenWidth / 2 - vTemp.X / 2;
                     if(Highscores.HighscoreList.Count > 0)
-                        DrawBoxed(spriteBatch, "Gamertag         Score    Lvl   Accur.", (int)xf, 80, new Color(255, 0, 0));
+                        DrawBoxed(spriteBatch, "Gamertag         Score    Lvl   Accur.", (int)xf, Constants.Settings.TitleSafeArea, new Color(255, 0, 0));
                     vTemp = mFont.MeasureString("W");
-                    y = 80 + (int)vTemp.Y;
+                    y = Constants.Settings.TitleSafeArea + (int)vTemp.Y;
                     Highscore highscore;
                     for (int i = 0; i < Highscores.HighscoreList.Count; i++)
                     {
@@ -911,7 +911,7 @@ namespace DistantGalaxies
                     spriteBatch.Draw(mScreenGameCompleted, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
 
                     x = GameMain.ScreenWidth / 2 - 150;
-                    y = 80;
+                    y = Constants.Settings.TitleSafeArea;
 
                     DrawTextOutline(spriteBatch, "Am I drifted away?", new Vector2(x + 5, (int)(y + vTemp.Y)), color);
                     DrawTextOutline(spriteBatch, "I got too far...", new Vector2(x + 5, (int)(y + vTemp.Y * 2)), color);
@@ -929,7 +929,7 @@ namespace DistantGalaxies
                 case Screen.Promo:
                     spriteBatch.Draw(mScreenGameCompleted, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
                     x = GameMain.ScreenWidth / 2 - 200;
-                    y = 80;
+                    y = Constants.Settings.TitleSafeArea;
                     DrawTextOutline(spriteBatch, "Don't miss...", new Vector2(x + 5, (int)(y + vTemp.Y)), Color.BlueViolet, Color.Black);
                     DrawTextOutline(spriteBatch, "Distant Galaxies Episode 2", new Vector2(x + 5, (int)(y + vTemp.Y * 2)), new Color(255, 0, 0), Color.Black);
                     DrawTextOutline(spriteBatch, "With new missions and enemies", new Vector2(x + 5, (int)(y + vTemp.Y * 3)), Color.BlueViolet, Color.Black);
@@ -943,7 +943,7 @@ namespace DistantGalaxies
                 case Screen.TrialCompleted:
                     spriteBatch.Draw(mScreenLevelCompleted, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
                     x = GameMain.ScreenWidth / 2 - 120;
-                    y = 80;
+                    y = Constants.Settings.TitleSafeArea;
                     if (Guide.IsTrialMode)
                     {
                         DrawCentered(spriteBatch, "Thanks for playing the trial mode of", (int)(y + vTemp.Y), Color.White);
@@ -967,7 +967,7 @@ namespace DistantGalaxies
                 case Screen.LevelCompleted:
                     spriteBatch.Draw(mScreenLevelCompleted, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
                     x = GameMain.ScreenWidth / 2 - 120;
-                    y = 80;
+                    y = Constants.Settings.TitleSafeArea;
                     DrawBoxed(spriteBatch, String.Format("Level {0} completed!", Stats.Level + 1), x, y, 320, new Color(255, 0, 0));
 
                     if (mKillsLevel > 0)
@@ -1000,7 +1000,7 @@ namespace DistantGalaxies
 
                     vTemp = mFont.MeasureString("GAME PROGRAMMING");
                     x = (int)(GameMain.ScreenWidth / 2 - vTemp.X / 2) - 50;
-                    y = 80;
+                    y = Constants.Settings.TitleSafeArea;
 
                     DrawBoxed(spriteBatch, "GAME PROGRAMMING", x, y, 320, new Color(255, 0, 0));
                     DrawTextOutline(spriteBatch, "Sam Rivera (samrivera.example)", new Vector2(x + 5, y + vTemp.Y), Color.White);
@@ -1023,7 +1023,7 @@ namespace DistantGalaxies
                     spriteBatch.Draw(mScreenCredits, new Rectangle(0, 0, GameMain.ScreenWidth, GameMain.ScreenHeight), color);
                     // vTemp here still holds the "W" measurement from the start of Draw.
                     x = (int)(GameMain.ScreenWidth / 2 - vTemp.X / 2) - 190;
-                    y = 80;
+                    y = Constants.Settings.TitleSafeArea;
 
                     Color mTextColor = Color.White;
 

@@ -199,7 +199,7 @@ namespace DistantGalaxies
             mSingleFrameSize            = mSpriteTexture.Height/frames;
             mTotalFrames                = frames;
             FrameNumber					= 0;
-            Scale						= 2;
+            Scale						= Constants.Settings.Scale;
             Speed						= 0;
             Origin						= Vector2.Zero;
         }

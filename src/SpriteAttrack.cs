@@ -90,7 +90,7 @@ namespace DistantGalaxies
 		            case StatusCustom.sFIRINGBULLETS:
 		            		// About a 6% chance per frame to fire a chaser bullet from the alien's
 		            		// centre, heading in a random direction.
-		            		if (Utils.RandomBetween(0,5000)<300)
+		            		if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets)<300)
 							{
 								bool dir = false;
 								if (Utils.RandomBetween(0,1)==0)

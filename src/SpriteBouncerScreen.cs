@@ -90,7 +90,7 @@ namespace DistantGalaxies
             }
 
             // About 25 in 5001 chance per frame, so the fire rate depends on the frame rate.
-            if (Utils.RandomBetween(0,5000)<25)
+            if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets)<25)
             {
                 SpriteBulletChaser aBullet = new SpriteBulletChaser(false,2);
                 aBullet.LoadContent(mContentManager);
@@ -99,7 +99,7 @@ namespace DistantGalaxies
             }
 
             // Mines run out once mMines reaches zero; the count never goes negative.
-            if (mMines > 0 && Utils.RandomBetween(0, 5000) < 10)
+            if (mMines > 0 && Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 10)
             {
                 mMines--;
                 SpriteStatic aSprite = new SpriteStatic(false);

@@ -39,7 +39,7 @@ namespace DistantGalaxies
             // It must be within 300 * Scale of the player. The roll passes with 200 chances in
             // 5001, about 4% per frame.
             if (Vector2.Distance(GameMain.SpriteMain.Position, Position) < 300 * Scale &&
-                Utils.RandomBetween(0, 5000) < 200)
+                Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 200)
             {
                 // A right-facing cannon needs the player past its right edge, and a left-facing
                 // one needs the player left of its left edge. If the player is on the wrong side,

@@ -181,7 +181,7 @@ namespace DistantGalaxies
             }
 
             // About a 0.5% chance per frame (25 in 5000) to drop a mine from the sprite's centre.
-            if (mMines>0 && Utils.RandomBetween(0, 5000) < 25)
+            if (mMines>0 && Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 25)
             {
                 SpriteStatic theSpriteStatic = new SpriteStatic(false);
                 theSpriteStatic.LoadContent(mContentManager);

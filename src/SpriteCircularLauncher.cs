@@ -111,7 +111,7 @@ namespace DistantGalaxies
                     case StatusCustom.sFIRINGBULLETS:
                         // About a 5% chance per frame of a chaser, with speed drawn from 300 to
                         // 350.
-                        if (Utils.RandomBetween(0, 5000) < 250)
+                        if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 250)
                         {
                             mBulletChaser = new SpriteBulletChaser(true, 7);
                             mBulletChaser.LoadContent(this.mContentManager);
@@ -128,7 +128,7 @@ namespace DistantGalaxies
                         {
                             // About a 6% chance per frame. Each shot carries damage 2 and gives no
                             // score.
-                            if (Utils.RandomBetween(0, 5000) < 300)
+                            if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 300)
                             {
                                 mCircularBullets--;
                                 mCircular = new SpriteCircular(Utils.RandomBetween(45, 180), true, 0, 4);

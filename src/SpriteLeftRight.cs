@@ -123,7 +123,7 @@ namespace DistantGalaxies
             mElapsed += theGameTime.ElapsedGameTime.TotalMilliseconds;
 
             // About a 1% chance per frame to fire, whatever the state, including while hidden.
-            if (Utils.RandomBetween(0, 5000) < 50)
+            if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 50)
             {
                 //Lanza una bala
                 aSprite = new SpriteBulletChaser(true, 2);

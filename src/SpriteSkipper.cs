@@ -136,7 +136,7 @@ namespace DistantGalaxies
                         break;
                     case StatusCustom.sFIRINGBULLETS:
                         // Fires with 200 chances in 5001 per frame.
-                        if (Utils.RandomBetween(0, 5000) < 200)
+                        if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 200)
                         {
                             SpriteBulletChaser se = new SpriteBulletChaser(true,7);
                             se.LoadContent(mContentManager);

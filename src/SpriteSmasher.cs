@@ -123,7 +123,7 @@ namespace DistantGalaxies
                     case StatusCustom.sFIRINGBULLETS:
                         // About a 4% chance per frame to fire three chasers from the centre, with
                         // speeds 100, 200 and 300.
-                        if (Utils.RandomBetween(0, 5000) < 200)
+                        if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 200)
                         {
                             SpriteBulletChaser aSprite = new SpriteBulletChaser(true, 7);
                             aSprite.LoadContent(mContentManager);

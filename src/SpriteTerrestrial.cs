@@ -203,7 +203,7 @@ namespace DistantGalaxies
                 { 
                     // About a 0.5% chance per frame (25 out of 5000), and only while the tank is
                     // not turning. The mine is placed at the tank's centre.
-                    if (Utils.RandomBetween(0,5000)<25)
+                    if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets)<25)
                     {
                         mStatic = new SpriteStatic(false);
                         mStatic.LoadContent(this.mContentManager);
@@ -224,7 +224,7 @@ namespace DistantGalaxies
             {
                 // About a 5% chance per frame (250 out of 5000). The bullet follows the same axis
                 // mapping as movement and starts centred on the tank.
-                if (Utils.RandomBetween(0,5000)<250)
+                if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets)<250)
                 {
                     mDirectionBullet = Vector2.Zero;
                     if (mDirection.X == 1)

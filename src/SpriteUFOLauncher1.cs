@@ -150,7 +150,7 @@ namespace DistantGalaxies
 
             if (Vector2.Distance(GameMain.SpriteMain.Position, Position) < 180 * Scale)
             {
-                if (Utils.RandomBetween(0, 5000) < 500)
+                if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 500)
                 {
                     SpriteBulletChaser sprite = new SpriteBulletChaser(true, 2);
                     sprite.LoadContent(mContentManager);

@@ -166,7 +166,7 @@ namespace DistantGalaxies
                 AutoIncreaseFrame = true;
 
                 // About a 10% chance per frame (500 in 5000) to fire while in this state.
-                if (Utils.RandomBetween(0, 5000) < 500)
+                if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 500)
                 {
                     SpriteBulletChaser theSpriteUFO = new SpriteBulletChaser(true, 7);
 
@@ -192,7 +192,7 @@ namespace DistantGalaxies
             {
                 AutoIncreaseFrame = true;
 
-                if (Utils.RandomBetween(0, 5000) < 100)
+                if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 100)
                 {
                     SpriteSlowFollow theSpriteUFO = new SpriteSlowFollow();
 

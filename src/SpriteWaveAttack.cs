@@ -179,7 +179,7 @@ namespace DistantGalaxies
                         if (theCollision) mStatusCustom = StatusCustom.sIDLE;
 
                         // About a 10% chance per frame of firing a faster chaser during the dive.
-                        if (Utils.RandomBetween(0, 5000) < 500)
+                        if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 500)
                         {
                             SpriteBulletChaser sprite = new SpriteBulletChaser(true, 2);
                             sprite.LoadContent(mContentManager);

@@ -17,7 +17,7 @@ namespace DistantGalaxies
             : base()
         {
             mFire = fire;
-            mDirectionX = 1;
+            mDirectionX = Cons.DIRECTION_RIGHT;
             mPositionOrig = Vector2.Zero;
         }
 
@@ -62,7 +62,7 @@ namespace DistantGalaxies
             {
                 // About a 10% chance per frame while the player is within 180 * Scale pixels, so
                 // the fire rate depends on the frame rate.
-                if (Utils.RandomBetween(0, 5000) < 500)
+                if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 500)
                 {
                     SpriteBulletChaser sprite = new SpriteBulletChaser(true,2);
                     sprite.LoadContent(mContentManager);

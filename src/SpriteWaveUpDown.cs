@@ -32,7 +32,7 @@ namespace DistantGalaxies
         public SpriteWaveUpDown()
             : base()
         {
-            mDirectionX = 1;
+            mDirectionX = Cons.DIRECTION_RIGHT;
             mStatusCustom = StatusCustom.sSTOPPED;
             // Initial pause before the first advance is 2000 ms plus 1000 times the random value,
             // counted in milliseconds from Update.
@@ -181,7 +181,7 @@ namespace DistantGalaxies
                         nextPosition.X = (int)(tempX * mPositionDest.X + (1 - tempX) * mPositionOrigAttack.X);
                         nextPosition.Y = (int)(tempX * mPositionDest.Y + (1 - tempX) * mPositionOrigAttack.Y);
 
-                        if(Utils.RandomBetween(0,5000) < 200)
+                        if(Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 200)
                         {
                             SpriteBulletChaser sprite = new SpriteBulletChaser(true, 2);
                             sprite.LoadContent(mContentManager);
@@ -201,7 +201,7 @@ namespace DistantGalaxies
             if(mStatusCustom == StatusCustom.sADVANCING)
             {
                 //  fire sometimes, no matter the distance
-                if (Utils.RandomBetween(0, 5000) < 100)
+                if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 100)
                 {
                     SpriteBulletChaser sprite = new SpriteBulletChaser(false, 2);
                     sprite.LoadContent(mContentManager);

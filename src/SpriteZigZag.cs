@@ -72,7 +72,7 @@ namespace DistantGalaxies
             ValidatePosition(theGameTime, v);
             
             // About a 1% chance per frame (50 in 5000) to fire a chaser bullet.
-            if (Utils.RandomBetween(0, 5000) < 50)
+            if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 50)
             {
                 SpriteBulletChaser theSpriteUFO = new SpriteBulletChaser(true, 2);
 
