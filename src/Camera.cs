@@ -57,40 +57,40 @@ namespace DistantGalaxies
         /// </summary>
         public static void CheckForNewSprites(ContentManager content)
         {
-            int movy = (int)Position.Y;        // camera position
+            int cameraY = (int)Position.Y;        // camera position
             // The check skips the scan while the camera is within 5 pixels of the top of a tile
             // row, so a row is read only once the view has moved a few pixels into it. Because
             // each marker is cleared when spawned, scanning the same row on later frames creates
             // no duplicates.
-            if (movy % Surface.TileDisplayHeight < 5)
+            if (cameraY % Surface.TileDisplayHeight < 5)
                 return;
-            int nro_dalt = Surface.mBoundMap.GetLength(1);
-            int num;
+            int columns = Surface.mBoundMap.GetLength(1);
+            int marker;
             // Row index of the tile under the camera's top edge; for a tile height of 64 and Y of
             // 650 this is row 10.
-            int row_esq = movy / Surface.TileDisplayHeight;
-            for (int j = 0; j < nro_dalt; j++)
+            int row = cameraY / Surface.TileDisplayHeight;
+            for (int j = 0; j < columns; j++)
             {
                 // Enemy markers live in the high bits of each map cell; shifting right by 8 drops
                 // the low byte, so a cell of 0x0300 yields marker 3. A result of 0 means the cell
                 // holds no marker.
-                num = Surface.mBoundMap[row_esq, j] >> 8;
-                if (num == 0)
+                marker = Surface.mBoundMap[row, j] >> 8;
+                if (marker == 0)
                     continue;
 
-                switch ((Constants.Live)num)
+                switch ((Constants.Live)marker)
                 {
                     case Constants.Live.oPAUSE:
                         // Every case zeroes its cell before spawning, which is what stops the same
                         // enemy or pause from being created again on the next frame while the
                         // camera is still inside this row.
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         // Pause is only counted up here; each pause marker adds one, and this
                         // method never reads or resets the count.
                         Pause++;
                         break;
                     case Constants.Live.oZIGZAG_UFO6:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteZigZag zigzag;
                         zigzag = new SpriteZigZag(120, 6);    // period=120, nrotype=6
                         zigzag.LoadContent(content);
@@ -103,7 +103,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oZIGZAG_UFO5:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         zigzag = new SpriteZigZag(120, 5);    // period=120, nrotype=5
                         zigzag.LoadContent(content);
                         zigzag.Position = new Vector2(j * Surface.TileDisplayWidth,
@@ -112,7 +112,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oLEFTRIGHT_UFO1:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteLeftRight left;
                         left = new SpriteLeftRight();
                         left.LoadContent(content);
@@ -122,7 +122,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oBOUNCERSLOW_BUBBLE:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteBouncerSlow bouncersl;
                         bouncersl = new SpriteBouncerSlow();
                         bouncersl.LoadContent(content);
@@ -132,7 +132,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oSLOWFOLLOW_BUBBLE1:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteSlowFollow slowfollow;
                         slowfollow = new SpriteSlowFollow();
                         slowfollow.LoadContent(content);
@@ -142,7 +142,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oBOUNCER_UFO2:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteBouncerScreen bouncer;
                         bouncer = new SpriteBouncerScreen(0);
                         bouncer.LoadContent(content);
@@ -152,7 +152,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oBOUNCERSCREEN_MINES_UFO2:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         bouncer = new SpriteBouncerScreen(15);   // add mines 15%
                         bouncer.LoadContent(content);
                         bouncer.Position = new Vector2(j * Surface.TileDisplayWidth,
@@ -161,7 +161,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oKAMIKAZE_UFO6:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteKamikaze kamikaze;
                         kamikaze = new SpriteKamikaze();
                         kamikaze.LoadContent(content);
@@ -171,7 +171,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oCIRCULAR_UFO8:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteCircular circular;
                         circular = new SpriteCircular(45.0f, false, 10/*shoots*/, 8/*nrotype*/);   // rad=45.0;
                         circular.LoadContent(content);
@@ -181,7 +181,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oCIRCULAR_EXPAND_SPIRAL:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         circular = new SpriteCircular(15.0f + Utils.RandomBetween(0, 40), true, 15/*shoots*/, 8/*nrotype*/);
                         circular.LoadContent(content);
                         circular.Position = new Vector2(j * Surface.TileDisplayWidth,
@@ -190,7 +190,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oWAVESTATIC:   // static wave
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteWaveStatic waveStatic;
                         waveStatic = new SpriteWaveStatic();
                         waveStatic.LoadContent(content);
@@ -200,7 +200,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oIMPACTKILL_WALL1:     // impact killer
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteImpactKill impactkill;
                         impactkill = new SpriteImpactKill();
                         impactkill.LoadContent(content);
@@ -210,7 +210,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oRANDOMINVISIBLE_MINE1:       // RandomInvisible
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteRandomInvisible randinvisible;
                         randinvisible = new SpriteRandomInvisible();
                         randinvisible.LoadContent(content);
@@ -220,7 +220,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oWAVEUPDOWN:       // waves updown
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteWaveUpDown waveud;
                         waveud = new SpriteWaveUpDown();
                         waveud.LoadContent(content);
@@ -230,7 +230,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oWAVEATTACK:       // waves attacking
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteWaveAttack waveatt;
                         waveatt = new SpriteWaveAttack();
                         waveatt.LoadContent(content);
@@ -240,7 +240,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oWAVEBOSS_UFO4:   // wave boss no fires
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteWaveBoss waveboss;
                         waveboss = new SpriteWaveBoss(false);
                         waveboss.LoadContent(content);
@@ -250,7 +250,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oWAVEBOSS_UFO4_FIRE:   // wave boss fires
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         waveboss = new SpriteWaveBoss(true);
                         waveboss.LoadContent(content);
                         waveboss.Position = new Vector2(j * Surface.TileDisplayWidth,
@@ -259,7 +259,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oTERRESTRIAL_TANK1:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteTerrestrial wavet;
                         wavet = new SpriteTerrestrial(1);
                         wavet.LoadContent(content);
@@ -269,7 +269,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oFIREBOUNCERLAUNCHERRIGHT:   // launcher from left to right
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteBouncerLauncher bouncerLauncher;
                         bouncerLauncher = new SpriteBouncerLauncher(2000);    // velocity=2000
                         bouncerLauncher.LoadContent(content);
@@ -279,7 +279,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oFIREBOUNCERLAUNCHERLEFT:  // launcher from right-to-left
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         bouncerLauncher = new SpriteBouncerLauncher(2000);      // velocity=2000
                         bouncerLauncher.LoadContent(content);
                         // to invert image left-to-right
@@ -294,7 +294,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oCANNON_CANNONLEFT:	    //SpriteCannon
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteCannon cannon;
                         cannon = new SpriteCannon(0);     // 0=left
                         cannon.LoadContent(content);
@@ -302,21 +302,21 @@ namespace DistantGalaxies
                         // view, and shifted 10 pixels in from the tile edge, right for the left
                         // cannon and left for the right one.
                         cannon.Position = new Vector2(j * Surface.TileDisplayWidth + 10,
-                                          row_esq * Surface.TileDisplayHeight);
+                                          row * Surface.TileDisplayHeight);
                         SpriteList.Add(cannon);
                         break;
 
                     case Constants.Live.oCANNON_CANNONRIGHT:	//SpriteCannon
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         cannon = new SpriteCannon(1);     // 1=right
                         cannon.LoadContent(content);
                         cannon.Position = new Vector2(j * Surface.TileDisplayWidth - 10,
-                                          row_esq * Surface.TileDisplayHeight);
+                                          row * Surface.TileDisplayHeight);
                         SpriteList.Add(cannon);
                         break;
 
                     case Constants.Live.oUFOLAUNCHER_CARRIER1:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteUFOLauncher1 ufolauncher1;
                         ufolauncher1 = new SpriteUFOLauncher1(3, 3, 0);   // rows=3,cols=3,mines=0
                         ufolauncher1.LoadContent(content);
@@ -330,7 +330,7 @@ namespace DistantGalaxies
                         break;
                        
                     case Constants.Live.oUFOLAUNCHER_MINES_CARRIER1:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         ufolauncher1 = new SpriteUFOLauncher1(3, 3, 6);   // rows=3,cols=3,mines=%
                         ufolauncher1.LoadContent(content);
                         ufolauncher1.Score = 1500;
@@ -340,18 +340,18 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oLEFTRIGHTINVISIBLE_BIGCANNON1:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteLeftRightInvisible leftRightInvisible;
                         leftRightInvisible = new SpriteLeftRightInvisible();
                         leftRightInvisible.LoadContent(content);
                         // The big cannon is also placed on its own map row, not above the view, so
                         // it appears where the marker sits in the level.
-                        leftRightInvisible.Position = new Vector2(j * Surface.TileDisplayWidth, row_esq * Surface.TileDisplayHeight);
+                        leftRightInvisible.Position = new Vector2(j * Surface.TileDisplayWidth, row * Surface.TileDisplayHeight);
                         SpriteList.Add(leftRightInvisible);
                         break;
 
                     case Constants.Live.oTERRESTRIAL_TANK2:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         wavet = new SpriteTerrestrial(2);
 
                         wavet.LoadContent(content);
@@ -362,7 +362,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oUFOLAUNCHER_CARRIER2:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteUFOLauncher2 ufolauncher2;
                         ufolauncher2 = new SpriteUFOLauncher2();
                         ufolauncher2.LoadContent(content);
@@ -372,7 +372,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oZIGZAGATTACK_HEAD:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteZigZagAttack zigzagattack;
                         zigzagattack = new SpriteZigZagAttack(440);   // TVMAX=440
                         zigzagattack.LoadContent(content);
@@ -382,7 +382,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oRANDOMATTACK_BIGSPHERE:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteRandomAttack randomattack;
                         randomattack = new SpriteRandomAttack();
                         randomattack.LoadContent(content);
@@ -392,7 +392,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oCIRCULARLAUNCHER_BIGJAWS:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         // launch
                         SpriteCircularLauncher circularlauncher;
                         circularlauncher = new SpriteCircularLauncher();
@@ -403,7 +403,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oSKIPPER_EYE:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteSkipper skipper;
                         skipper = new SpriteSkipper();
                         skipper.LoadContent(content);
@@ -413,7 +413,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oSMASHER_SKULL:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteSmasher smasher;
                         smasher = new SpriteSmasher();
                         smasher.LoadContent(content);
@@ -423,7 +423,7 @@ namespace DistantGalaxies
                         break;
 
                     case Constants.Live.oATTRACT_ALIEN:
-                        Surface.mBoundMap[row_esq, j] = 0;
+                        Surface.mBoundMap[row, j] = 0;
                         SpriteAttrack attract;
                         attract = new SpriteAttrack();
                         attract.LoadContent(content);
@@ -436,7 +436,6 @@ namespace DistantGalaxies
         }
     }
 
-    // 2.3Environment sprites
     class SpriteLeftRightInvisible : Sprite
     {
         public enum StatusCustom

@@ -47,9 +47,9 @@ namespace DistantGalaxies
         {
             get { try
                     {
-                        using (var mStorage = IsolatedStorageFile.GetUserStoreForApplication())
+                        using (var storage = IsolatedStorageFile.GetUserStoreForApplication())
                         {
-                            return mStorage.FileExists("Config.exhd");
+                            return storage.FileExists("Config.exhd");
                         }
                 }
             catch (Exception ex)
@@ -76,19 +76,19 @@ namespace DistantGalaxies
                 mParameters.Music = true;
 
                 mPlayerIndex = PlayerIndex.One;
-                using (var mStorage = IsolatedStorageFile.GetUserStoreForApplication())
+                using (var storage = IsolatedStorageFile.GetUserStoreForApplication())
                 {
-                    if (mStorage.FileExists("Config.exhd"))
+                    if (storage.FileExists("Config.exhd"))
                     {
-                        using (var mStream = mStorage.OpenFile("Config.exhd", FileMode.Open))
+                        using (var stream = storage.OpenFile("Config.exhd", FileMode.Open))
                         {
                             XmlSerializer xmlser = new XmlSerializer(typeof(ConfigParameters));
-                            ConfigParameters mData = (ConfigParameters)xmlser.Deserialize(mStream);
+                            ConfigParameters data = (ConfigParameters)xmlser.Deserialize(stream);
 
-                            mParameters.AutoFire = mData.AutoFire;
-                            mParameters.PlayerName = mData.PlayerName;
-                            mParameters.Music = mData.Music;
-                            mParameters.Audio = mData.Audio;
+                            mParameters.AutoFire = data.AutoFire;
+                            mParameters.PlayerName = data.PlayerName;
+                            mParameters.Music = data.Music;
+                            mParameters.Audio = data.Audio;
                         }
                     }
                 }
@@ -105,12 +105,12 @@ namespace DistantGalaxies
         {
             try
             { 
-                using (var mStorage = IsolatedStorageFile.GetUserStoreForApplication())
+                using (var storage = IsolatedStorageFile.GetUserStoreForApplication())
                 {
-                    using (var mStream = mStorage.OpenFile("Config.exhd", FileMode.Create))
+                    using (var stream = storage.OpenFile("Config.exhd", FileMode.Create))
                     {
                         XmlSerializer xmlser = new XmlSerializer(typeof(ConfigParameters));
-                        xmlser.Serialize(mStream, mParameters);
+                        xmlser.Serialize(stream, mParameters);
                     }
                 }
             }

@@ -1025,12 +1025,12 @@ namespace DistantGalaxies
                     x = (int)(GameMain.ScreenWidth / 2 - vTemp.X / 2) - 190;
                     y = Constants.Settings.TitleSafeArea;
 
-                    Color mTextColor = Color.White;
+                    Color textColor = Color.White;
 
-                    DrawCentered(spriteBatch, "Is the game too easy? Too difficult?", y, mTextColor);
-                    DrawCentered(spriteBatch, "What would you change?", (int)(y + vTemp.Y * 2), mTextColor);
-                    DrawCentered(spriteBatch, "Want to design your own levels?", (int)(y + vTemp.Y * 3), mTextColor);
-                    DrawCentered(spriteBatch, "Post your comments on:", (int)(y + vTemp.Y * 5), mTextColor);
+                    DrawCentered(spriteBatch, "Is the game too easy? Too difficult?", y, textColor);
+                    DrawCentered(spriteBatch, "What would you change?", (int)(y + vTemp.Y * 2), textColor);
+                    DrawCentered(spriteBatch, "Want to design your own levels?", (int)(y + vTemp.Y * 3), textColor);
+                    DrawCentered(spriteBatch, "Post your comments on:", (int)(y + vTemp.Y * 5), textColor);
 
                     DrawBoxed(spriteBatch, "Twitter: @spaceshooter_news", x, (int)(y + vTemp.Y * 7), 410, new Color(255, 0, 0));
                     DrawBoxed(spriteBatch, "Xbox gamertag: StarPilot42", x, (int)(y + vTemp.Y * 8), 410, new Color(255, 0, 0));
@@ -1050,9 +1050,9 @@ namespace DistantGalaxies
                 case Screen.Options:
                     // The pause panel is drawn at alpha 70 over the game scene and does not use
                     // the fade colour.
-                    Color BlackColor = new Color(255, 255, 255, 70);
+                    Color panelColor = new Color(255, 255, 255, 70);
                     y = GameMain.ScreenHeight / 2 - mScreenOptions.Height / 2;
-                    spriteBatch.Draw(mScreenOptions, new Vector2(GameMain.ScreenWidth / 2 - mScreenOptions.Width / 2, (int)y), BlackColor);
+                    spriteBatch.Draw(mScreenOptions, new Vector2(GameMain.ScreenWidth / 2 - mScreenOptions.Width / 2, (int)y), panelColor);
                     y += 45;
                     AddOption(spriteBatch, "Resume", y, mSelectedOption == 0);
 

@@ -98,15 +98,16 @@ namespace DistantGalaxies
                 if (difX > difY) mT = difX;
                 else mT = Math.Max(difY, 1);
             }
-            // f is taken before mt advances, so the first frame sits at the origin. f keeps
-            // growing past 1, and the bullet continues past the destination along the same line.
-            double f = (mt / mT);
+            // The fraction is taken before mt advances, so the first frame sits at the origin. It
+            // keeps growing past 1, and the bullet continues past the destination along the same
+            // line.
+            double fraction = (mt / mT);
 
             mt = mt + Speed * (float)(theGameTime.ElapsedGameTime.TotalSeconds);
             // Linear interpolation between origin and destination, truncated to whole pixels.
             Vector2 vPosition = Vector2.Zero;
-            vPosition.X = (int)(f * mPositionDest.X + (1 - f) * mPositionOrig.X);
-            vPosition.Y = (int)(f * mPositionDest.Y + (1 - f) * mPositionOrig.Y);
+            vPosition.X = (int)(fraction * mPositionDest.X + (1 - fraction) * mPositionOrig.X);
+            vPosition.Y = (int)(fraction * mPositionDest.Y + (1 - fraction) * mPositionOrig.Y);
 
             bool collided;
             ValidatePosition(theGameTime, vPosition,out collided);

@@ -28,7 +28,7 @@ namespace DistantGalaxies
 
         double mDegree;
 
-        float mRadio;
+        float mRadius;
 
         private StatusCustom mStatusCustom;
 
@@ -38,11 +38,11 @@ namespace DistantGalaxies
 
         double mElapsed;
 
-        float mRadioSource;
+        float mRadiusSource;
 
         int mType;
 
-        public SpriteCircular(float radio, bool expand, int mines, int type)
+        public SpriteCircular(float radius, bool expand, int mines, int type)
         {
             this.mType = type;
             this.mMines = mines;
@@ -52,7 +52,7 @@ namespace DistantGalaxies
             this.mPosCenter = Vector2.Zero;
             this.mDirection = Utils.RandomBetween(0, 1);
             this.mStatusCustom = StatusCustom.sIDLE;
-            this.mRadioSource = radio;
+            this.mRadiusSource = radius;
             // Idle wait before the first expansion: 3000 or 4000 ms, as RandomBetween(0, 1) gives
             // 0 or 1 here and in the other waits.
             this.mWait = 3000 + (1000 * Utils.RandomBetween(0, 1));
@@ -90,7 +90,7 @@ namespace DistantGalaxies
             if (this.mPosCenter == Vector2.Zero)
             {
                 this.mPosCenter = this.Position;
-                this.mRadio = this.mRadioSource;
+                this.mRadius = this.mRadiusSource;
             }
 
             if (mDirection == 1)
@@ -126,12 +126,12 @@ namespace DistantGalaxies
 
                         case StatusCustom.sCOLLAPSING:
                             // Collapse shrinks 0.5 per frame only once the wait has run out, so it
-                            // continues every frame until the radius is back to mRadioSource.
-                            this.mRadio -= 0.5f;
+                            // continues every frame until the radius is back to mRadiusSource.
+                            this.mRadius -= 0.5f;
 
-                            if (this.mRadio <= this.mRadioSource)
+                            if (this.mRadius <= this.mRadiusSource)
                             {
-                                this.mRadio = this.mRadioSource;
+                                this.mRadius = this.mRadiusSource;
                                 this.mStatusCustom = StatusCustom.sIDLE;
                                 this.mWait = 3000 + (1000 * Utils.RandomBetween(0, 1));
                                 this.mElapsed = 0;
@@ -146,7 +146,7 @@ namespace DistantGalaxies
                         case StatusCustom.sEXPANDING:
                             // Growth is per frame, not per second: a 1000 ms expansion at 30 fps
                             // adds about 15 to the radius.
-                            this.mRadio += 0.5f;
+                            this.mRadius += 0.5f;
                             break;
                     }
                 }
@@ -159,8 +159,8 @@ namespace DistantGalaxies
 
             Vector2 temp = Vector2.Zero;
 
-            temp.X = (int)(this.mPosCenter.X + (Math.Cos(theta) * (this.mRadio * Scale)));
-            temp.Y = (int)(this.mPosCenter.Y - (Math.Sin(theta) * (this.mRadio * Scale)));
+            temp.X = (int)(this.mPosCenter.X + (Math.Cos(theta) * (this.mRadius * Scale)));
+            temp.Y = (int)(this.mPosCenter.Y - (Math.Sin(theta) * (this.mRadius * Scale)));
             bool outside;
             ValidatePosition(theGameTime, temp, out outside);
 

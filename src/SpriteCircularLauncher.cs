@@ -65,8 +65,8 @@ namespace DistantGalaxies
         #region Overriden methods
         public override void Update(GameTime theGameTime)
         {
-            SpriteBulletChaser mBulletChaser;
-            SpriteCircular mCircular;
+            SpriteBulletChaser bulletChaser;
+            SpriteCircular circular;
 
             #region Calculate custom status
             // A phase change resets the timer. No shots are fired on the frame the change happens.
@@ -113,12 +113,12 @@ namespace DistantGalaxies
                         // 350.
                         if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 250)
                         {
-                            mBulletChaser = new SpriteBulletChaser(true, 7);
-                            mBulletChaser.LoadContent(this.mContentManager);
-                            mBulletChaser.Speed = Utils.RandomBetween(300, 350);
-                            mBulletChaser.Position = new Vector2(this.Position.X + (DisplayWidth / 2) - (mBulletChaser.DisplayWidth / 2),
+                            bulletChaser = new SpriteBulletChaser(true, 7);
+                            bulletChaser.LoadContent(this.mContentManager);
+                            bulletChaser.Speed = Utils.RandomBetween(300, 350);
+                            bulletChaser.Position = new Vector2(this.Position.X + (DisplayWidth / 2) - (bulletChaser.DisplayWidth / 2),
                                                                 this.Position.Y + (DisplayHeight / 2));
-                            SpriteList.Add(mBulletChaser);
+                            SpriteList.Add(bulletChaser);
                         }
                         break;
 
@@ -131,13 +131,13 @@ namespace DistantGalaxies
                             if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 300)
                             {
                                 mCircularBullets--;
-                                mCircular = new SpriteCircular(Utils.RandomBetween(45, 180), true, 0, 4);
-                                mCircular.LoadContent(this.mContentManager);
-                                mCircular.Damage = 2;
-                                mCircular.Score = 0;
-                                mCircular.Position = new Vector2(this.Position.X + (DisplayWidth / 2) - (mCircular.DisplayWidth / 2),
+                                circular = new SpriteCircular(Utils.RandomBetween(45, 180), true, 0, 4);
+                                circular.LoadContent(this.mContentManager);
+                                circular.Damage = 2;
+                                circular.Score = 0;
+                                circular.Position = new Vector2(this.Position.X + (DisplayWidth / 2) - (circular.DisplayWidth / 2),
                                                                 this.Position.Y + (DisplayHeight / 2));
-                                SpriteList.Add(mCircular);
+                                SpriteList.Add(circular);
                             }
                         }
                         break;
@@ -149,16 +149,16 @@ namespace DistantGalaxies
 
             #region Slide to the center of the screen
 
-            Vector2 mValidatePosition = Vector2.Zero;
+            Vector2 nextPosition = Vector2.Zero;
 
             // The boss moves down at Speed only while its top is above the camera's top edge.
             // After that it holds its position.
             if (this.Position.Y < Camera.Position.Y)
-                mValidatePosition.Y += 1;
+                nextPosition.Y += 1;
 
-            mValidatePosition = this.Position + mValidatePosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            nextPosition = this.Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
-            ValidatePosition(theGameTime, mValidatePosition);
+            ValidatePosition(theGameTime, nextPosition);
             #endregion
 
             mElapsed += theGameTime.ElapsedGameTime.TotalMilliseconds;

@@ -73,15 +73,15 @@ namespace DistantGalaxies
             }
 
             // The fraction is taken before mt grows, so the first frame stays at the start point.
-            double aa = mt / mT;
+            double fraction = mt / mT;
 
             mt += Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
             // Linear blend from start to target; it keeps going past the target once the fraction
             // exceeds 1, until range or impact stops it.
             Vector2 aPossiblePosition = Vector2.Zero;
-            aPossiblePosition.X = (int)(aa * mPositionDest.X + (1 - aa) * mPositionOrig.X);
-            aPossiblePosition.Y = (int)(aa * mPositionDest.Y + (1 - aa) * mPositionOrig.Y);
+            aPossiblePosition.X = (int)(fraction * mPositionDest.X + (1 - fraction) * mPositionOrig.X);
+            aPossiblePosition.Y = (int)(fraction * mPositionDest.Y + (1 - fraction) * mPositionOrig.Y);
 
             bool aImpact;
             ValidatePosition(theGameTime, aPossiblePosition, out aImpact);

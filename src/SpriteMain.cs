@@ -126,7 +126,7 @@ namespace DistantGalaxies
 
             #region Internal var
             Vector2 valoraux = Vector2.Zero;
-            Vector2 mdirection = Vector2.Zero;
+            Vector2 direction = Vector2.Zero;
             int s;
             #endregion
 
@@ -144,9 +144,9 @@ namespace DistantGalaxies
 
             #region Introduce keyboard, touch and gamepad controls
 
-            KeyboardState mKeybState = Keyboard.GetState();
-            GamePadState mPad1State = GamePad.GetState(Config.PlayerIndex);
-            TouchCollection mTouchState = TouchPanel.GetState();
+            KeyboardState keyboardState = Keyboard.GetState();
+            GamePadState gamePadState = GamePad.GetState(Config.PlayerIndex);
+            TouchCollection touchState = TouchPanel.GetState();
 
             #endregion
 
@@ -155,28 +155,28 @@ namespace DistantGalaxies
             // A shot fires on autofire every 280 ms or more, or on a fresh press of Space, A,
             // either trigger or a new touch. All of these need at least 200 ms since the last
             // shot.
-            if (((((Config.AutoFire == true) && (mLastShot > 280)) || ((mKeybState.IsKeyDown(Keys.Space) == true) && (mPreviousKeyboardState.IsKeyDown(Keys.Space) == false)) ||
-            ((mPad1State.Buttons.A == ButtonState.Pressed) && (mPreviousGamePadState.Buttons.A == ButtonState.Released)) || 
-            ((((mPreviousTouchCollection.Count == 0) || ((mPreviousTouchCollection.Count > 0) && (mPreviousTouchCollection[0].State == TouchLocationState.Released)))) && (mTouchState.Count > 0) && (mTouchState[0].State == TouchLocationState.Pressed))
+            if (((((Config.AutoFire == true) && (mLastShot > 280)) || ((keyboardState.IsKeyDown(Keys.Space) == true) && (mPreviousKeyboardState.IsKeyDown(Keys.Space) == false)) ||
+            ((gamePadState.Buttons.A == ButtonState.Pressed) && (mPreviousGamePadState.Buttons.A == ButtonState.Released)) || 
+            ((((mPreviousTouchCollection.Count == 0) || ((mPreviousTouchCollection.Count > 0) && (mPreviousTouchCollection[0].State == TouchLocationState.Released)))) && (touchState.Count > 0) && (touchState[0].State == TouchLocationState.Pressed))
             ) ||
-            ((mPad1State.Triggers.Left > 0) && (mPreviousGamePadState.Triggers.Left == 0)) ||
-            ((mPad1State.Triggers.Right > 0) && (mPreviousGamePadState.Triggers.Right == 0))
+            ((gamePadState.Triggers.Left > 0) && (mPreviousGamePadState.Triggers.Left == 0)) ||
+            ((gamePadState.Triggers.Right > 0) && (mPreviousGamePadState.Triggers.Right == 0))
             ) && (mLastShot > 200))
             {
                 Audio.Play("laser");
-                SpriteBullet mSpriteBullet = new SpriteBullet(mSPMaxDistance, mSPDamage);
+                SpriteBullet bullet = new SpriteBullet(mSPMaxDistance, mSPDamage);
 
-                mSpriteBullet.LoadContent(this.mContentManager);
-                mSpriteBullet.Speed = mSPSpeed;
+                bullet.LoadContent(this.mContentManager);
+                bullet.Speed = mSPSpeed;
 
-                valoraux.X = this.Position.X + (DisplayWidth / 2) - (mSpriteBullet.DisplayWidth / 2);
+                valoraux.X = this.Position.X + (DisplayWidth / 2) - (bullet.DisplayWidth / 2);
                 // Uses the bullet's width, not its height, as the vertical offset above the ship.
-                valoraux.Y = this.Position.Y - mSpriteBullet.DisplayWidth;
+                valoraux.Y = this.Position.Y - bullet.DisplayWidth;
 
-                mSpriteBullet.Position = valoraux;
-                mSpriteBullet.mStartPosition = mSpriteBullet.Position;
+                bullet.Position = valoraux;
+                bullet.mStartPosition = bullet.Position;
 
-                SpriteList.Add(mSpriteBullet);
+                SpriteList.Add(bullet);
 
 
                 Stats.Bullets++;
@@ -187,71 +187,71 @@ namespace DistantGalaxies
             #region Add left movement check
             // Speed is stored as the magnitude and direction as the sign. Left takes priority when
             // left and right are both held.
-            if (((mKeybState.IsKeyDown(Keys.Left) == true) || (mPad1State.ThumbSticks.Left.X < 0) || (mPad1State.DPad.Left == ButtonState.Pressed))) // LEFT ARROW
+            if (((keyboardState.IsKeyDown(Keys.Left) == true) || (gamePadState.ThumbSticks.Left.X < 0) || (gamePadState.DPad.Left == ButtonState.Pressed))) // LEFT ARROW
             {
                 valoraux.X = Speed;
-                mdirection.X = -1;
+                direction.X = -1;
             }
-            else if (((mKeybState.IsKeyDown(Keys.Right) == true) || (mPad1State.ThumbSticks.Left.X > 0) || (mPad1State.DPad.Right == ButtonState.Pressed)))
+            else if (((keyboardState.IsKeyDown(Keys.Right) == true) || (gamePadState.ThumbSticks.Left.X > 0) || (gamePadState.DPad.Right == ButtonState.Pressed)))
             {
                 valoraux.X = Speed;
-                mdirection.X = 1;
+                direction.X = 1;
             }
             #endregion
 
             #region Add up/down movement check
-            if (((mKeybState.IsKeyDown(Keys.Up) == true) || (mPad1State.ThumbSticks.Left.Y > 0) || (mPad1State.DPad.Up == ButtonState.Pressed)))
+            if (((keyboardState.IsKeyDown(Keys.Up) == true) || (gamePadState.ThumbSticks.Left.Y > 0) || (gamePadState.DPad.Up == ButtonState.Pressed)))
             {
                 // Moving up adds the camera's scroll speed, and moving down subtracts it. With no
                 // vertical input the ship drifts up at camera speed and keeps its place on screen.
                 valoraux.Y = Speed + Camera.Speed;
-                mdirection.Y = -1;
+                direction.Y = -1;
             }
-            else if ((mKeybState.IsKeyDown(Keys.Down) == true) || (mPad1State.ThumbSticks.Left.Y < 0) || (mPad1State.DPad.Down == ButtonState.Pressed))
+            else if ((keyboardState.IsKeyDown(Keys.Down) == true) || (gamePadState.ThumbSticks.Left.Y < 0) || (gamePadState.DPad.Down == ButtonState.Pressed))
             {
                 valoraux.Y = Speed - Camera.Speed;
-                mdirection.Y = 1;
+                direction.Y = 1;
             }
             else
             {
                 valoraux.Y = Camera.Speed;
-                mdirection.Y = -1;
+                direction.Y = -1;
             }
             #endregion
 
             #region Calculate final position
-            Vector2 mValidatePosition = this.Position;
-            mValidatePosition += mdirection * valoraux * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            Vector2 nextPosition = this.Position;
+            nextPosition += direction * valoraux * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             #endregion
 
             #region Fix Y to visible part of the screen
             // Keeps the ship at least 50 px below the top of the camera and fully above the bottom
             // edge of the screen.
-            if (mValidatePosition.Y < Camera.Position.Y + 50)
+            if (nextPosition.Y < Camera.Position.Y + 50)
             {
-                mValidatePosition.Y = Camera.Position.Y + 50;
+                nextPosition.Y = Camera.Position.Y + 50;
             }
-            if (mValidatePosition.Y + DisplayHeight - 1 >= Camera.Position.Y + GameMain.ScreenHeight)
+            if (nextPosition.Y + DisplayHeight - 1 >= Camera.Position.Y + GameMain.ScreenHeight)
             {
-                mValidatePosition.Y = Camera.Position.Y + GameMain.ScreenHeight - DisplayHeight;
+                nextPosition.Y = Camera.Position.Y + GameMain.ScreenHeight - DisplayHeight;
             }
             #endregion
             
             #region Update sprites and check for collisions
-            ValidatePosition(theGameTime, mValidatePosition);
+            ValidatePosition(theGameTime, nextPosition);
 
-            Sprite mSprite;
+            Sprite sprite;
             // The loop walks backwards over the live list and stops as soon as the ship is no
             // longer Idle.
             for (int i = SpriteList.mSpriteList.Count - 1; i >= 0 && mStatus == Status.Idle; i--)
             {
-                mSprite = SpriteList.mSpriteList[i];
+                sprite = SpriteList.mSpriteList[i];
 
                 #region Check if player touches something
                 // The player's own bullets are excluded, and only Idle sprites can hit the ship.
-                if (mSprite.GetType() != typeof(SpriteBullet) &&
-                    mSprite.StatusCurrent == Status.Idle &&
-                    CheckCollision(mSprite))
+                if (sprite.GetType() != typeof(SpriteBullet) &&
+                    sprite.StatusCurrent == Status.Idle &&
+                    CheckCollision(sprite))
                 {
                     Vector2 vAuxPosEx = Vector2.Zero;
 
@@ -265,9 +265,9 @@ namespace DistantGalaxies
                         
                     // Both sprites take damage from each other. A collision with a sprite whose
                     // Damage is 2 or more makes the controller rumble harder.
-                    this.Energy -= mSprite.Damage;
-                    mSprite.Energy -= this.Damage;
-                    if (mSprite.Damage <= 1)
+                    this.Energy -= sprite.Damage;
+                    sprite.Energy -= this.Damage;
+                    if (sprite.Damage <= 1)
                         SetVibration(0.3f, 200);
                     else
                         SetVibration(0.7f, 200);
@@ -333,9 +333,9 @@ namespace DistantGalaxies
             #region Save current status and call father function Sprite.Update
             // The current states are stored after use so that the next frame can detect fresh
             // presses.
-            mPreviousTouchCollection = mTouchState;
-            mPreviousKeyboardState = mKeybState;                        
-            mPreviousGamePadState = mPad1State;
+            mPreviousTouchCollection = touchState;
+            mPreviousKeyboardState = keyboardState;                        
+            mPreviousGamePadState = gamePadState;
 
             base.Update(theGameTime);
             #endregion

@@ -93,11 +93,11 @@ namespace DistantGalaxies
 
                     // The fraction is read before mt advances and is not clamped, so arrival is
                     // detected by distance below, not by reaching 1.
-                    double tempX = mt / mT;
+                    double fraction = mt / mT;
                     mt += (Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds);
 
-                    x = (int)(tempX * mPositionDest.X + (1 - tempX) * mPositionOrig.X);
-                    y = (int)(tempX * mPositionDest.Y + (1 - tempX) * mPositionOrig.Y);
+                    x = (int)(fraction * mPositionDest.X + (1 - fraction) * mPositionOrig.X);
+                    y = (int)(fraction * mPositionDest.Y + (1 - fraction) * mPositionOrig.Y);
                     break;
             }
 

@@ -83,10 +83,10 @@ namespace DistantGalaxies
         #region Overriden methods
         public override void Update(GameTime theGameTime)
         {
-            SpriteStatic mStatic;
-            Vector2 mValidatePosition;
-            SpriteBulletDirect mBullet;
-            Vector2 mDirectionBullet;
+            SpriteStatic mine;
+            Vector2 spawnPosition;
+            SpriteBulletDirect bullet;
+            Vector2 bulletDirection;
 
             #region Rotate sprite if changing
             if (mChange == true)
@@ -146,17 +146,17 @@ namespace DistantGalaxies
             #endregion
 
             #region Calculate final Position
-            Vector2 mvAux = Vector2.Zero;
+            Vector2 nextPosition = Vector2.Zero;
             if (mChange == false)
             {
                 if (mDirection.X == 1)
-                    mvAux.X += 1;
+                    nextPosition.X += 1;
                 if (mDirection.X == 0)
-                    mvAux.X += -1;
+                    nextPosition.X += -1;
                 if (mDirection.Y == 1)
-                    mvAux.Y += 1;
+                    nextPosition.Y += 1;
                 if (mDirection.Y == 0)
-                    mvAux.Y += -1;
+                    nextPosition.Y += -1;
 
                 // The direction is only re-picked once mWait has passed. The loop rejects (-1,
                 // -1), which would give no movement at all.
@@ -173,17 +173,17 @@ namespace DistantGalaxies
                 }
                 mElapsed += theGameTime.ElapsedGameTime.TotalMilliseconds;
             }
-            // Speed is in pixels per second. While turning, mvAux is zero, so the position stays
-            // the same.
-            mvAux = this.Position + mvAux * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
+            // Speed is in pixels per second. While turning, nextPosition is zero, so the position
+            // stays the same.
+            nextPosition = this.Position + nextPosition * Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
             #endregion
 
             #region Update and check for blocking
-            bool mBlocked;
-            ValidatePosition(theGameTime, mvAux, out mBlocked);
+            bool blocked;
+            ValidatePosition(theGameTime, nextPosition, out blocked);
             // When blocked, the tank picks a new non-zero direction and turns toward it, in the
             // same way as when the timer runs out.
-            if (mBlocked)
+            if (blocked)
             {                
                 mChange = true;
                 mDirection.X = -1;
@@ -205,17 +205,17 @@ namespace DistantGalaxies
                     // not turning. The mine is placed at the tank's centre.
                     if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets)<25)
                     {
-                        mStatic = new SpriteStatic(false);
-                        mStatic.LoadContent(this.mContentManager);
+                        mine = new SpriteStatic(false);
+                        mine.LoadContent(this.mContentManager);
                                     
-                        mValidatePosition = Vector2.Zero;
+                        spawnPosition = Vector2.Zero;
 
-                        mValidatePosition.X = this.Position.X + (DisplayWidth / 2);
-                        mValidatePosition.Y = this.Position.Y + (DisplayHeight / 2);
+                        spawnPosition.X = this.Position.X + (DisplayWidth / 2);
+                        spawnPosition.Y = this.Position.Y + (DisplayHeight / 2);
 
-                        mStatic.Position = mValidatePosition;
+                        mine.Position = spawnPosition;
 
-                        SpriteList.Add(mStatic);
+                        SpriteList.Add(mine);
                         mMines--;
                     }
                 }
@@ -226,25 +226,25 @@ namespace DistantGalaxies
                 // mapping as movement and starts centred on the tank.
                 if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets)<250)
                 {
-                    mDirectionBullet = Vector2.Zero;
+                    bulletDirection = Vector2.Zero;
                     if (mDirection.X == 1)
-                        mDirectionBullet.X = 1;
+                        bulletDirection.X = 1;
                     else if (mDirection.X == 0)
-                        mDirectionBullet.X = -1;
+                        bulletDirection.X = -1;
                     if (mDirection.Y == 1)
-                        mDirectionBullet.Y = 1;
+                        bulletDirection.Y = 1;
                     else if (mDirection.Y == 0)
-                        mDirectionBullet.Y = -1;
+                        bulletDirection.Y = -1;
 
-                    mBullet = new SpriteBulletDirect(mDirectionBullet, 2);
-                    mBullet.LoadContent(this.mContentManager);
+                    bullet = new SpriteBulletDirect(bulletDirection, 2);
+                    bullet.LoadContent(this.mContentManager);
 
-                    mValidatePosition.X = this.Position.X + (DisplayWidth / 2) - (mBullet.DisplayWidth / 2);
-                    mValidatePosition.Y = this.Position.Y + (DisplayHeight / 2) - (mBullet.DisplayHeight / 2);
+                    spawnPosition.X = this.Position.X + (DisplayWidth / 2) - (bullet.DisplayWidth / 2);
+                    spawnPosition.Y = this.Position.Y + (DisplayHeight / 2) - (bullet.DisplayHeight / 2);
 
-                    mBullet.Position = mValidatePosition;
+                    bullet.Position = spawnPosition;
 
-                    SpriteList.Add(mBullet);
+                    SpriteList.Add(bullet);
                 }
             }
             #endregion

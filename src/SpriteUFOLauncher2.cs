@@ -110,14 +110,14 @@ namespace DistantGalaxies
                             mT = Math.Max(difY, 1);
                     }
 
-                    // a goes from 0 to 1 and is not clamped; if the target is missed the carrier
-                    // keeps going past it until the edge check stops it.
-                    double a = mt / mT;
+                    // The fraction goes from 0 to 1 and is not clamped; if the target is missed the
+                    // carrier keeps going past it until the edge check stops it.
+                    double fraction = mt / mT;
                     
                     this.mt += this.Speed  * (float) theGameTime.ElapsedGameTime.TotalSeconds;
 
-                    newX = (int)(a * this.mPositionDest.X + (1 - a) * this.mPositionOrig.X);
-                    newY = (int)(a * this.mPositionDest.Y + (1 - a) * this.mPositionOrig.Y);
+                    newX = (int)(fraction * this.mPositionDest.X + (1 - fraction) * this.mPositionOrig.X);
+                    newY = (int)(fraction * this.mPositionDest.Y + (1 - fraction) * this.mPositionOrig.Y);
 
                     break;
             }
@@ -168,16 +168,16 @@ namespace DistantGalaxies
                 // About a 10% chance per frame (500 in 5000) to fire while in this state.
                 if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 500)
                 {
-                    SpriteBulletChaser theSpriteUFO = new SpriteBulletChaser(true, 7);
+                    SpriteBulletChaser theBullet = new SpriteBulletChaser(true, 7);
 
-                    theSpriteUFO.LoadContent(mContentManager);
-                    theSpriteUFO.Speed = Utils.RandomBetween(150, 200);
-                    theSpriteUFO.Position = new Vector2(
-                        this.Position.X + (this.DisplayWidth / 2) - (theSpriteUFO.DisplayWidth / 2),
-                        this.Position.Y + (this.DisplayHeight / 2) - (theSpriteUFO.DisplayHeight / 2)
+                    theBullet.LoadContent(mContentManager);
+                    theBullet.Speed = Utils.RandomBetween(150, 200);
+                    theBullet.Position = new Vector2(
+                        this.Position.X + (this.DisplayWidth / 2) - (theBullet.DisplayWidth / 2),
+                        this.Position.Y + (this.DisplayHeight / 2) - (theBullet.DisplayHeight / 2)
                     );
 
-                    SpriteList.Add(theSpriteUFO);
+                    SpriteList.Add(theBullet);
                 }
 
                 if (this.mElapsed > this.mWait)

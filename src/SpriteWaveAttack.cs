@@ -167,12 +167,12 @@ namespace DistantGalaxies
                     {
                         // The fraction is not clamped, so once past the target the sprite keeps
                         // going along the same line until the wait runs out or it collides.
-                        double tempX = mt / mT;
+                        double fraction = mt / mT;
                         mt += (Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds);
 
                         nextPosition = Vector2.Zero;
-                        nextPosition.X = (int)(tempX * mPositionDest.X + (1 - tempX) * mPositionOrigAttack.X);
-                        nextPosition.Y = (int)(tempX * mPositionDest.Y + (1 - tempX) * mPositionOrigAttack.Y);
+                        nextPosition.X = (int)(fraction * mPositionDest.X + (1 - fraction) * mPositionOrigAttack.X);
+                        nextPosition.Y = (int)(fraction * mPositionDest.Y + (1 - fraction) * mPositionOrigAttack.Y);
                         ValidatePosition(theGameTime, nextPosition, out theCollision);
                         // A collision during the dive goes through sIDLE, so the spot where it hit
                         // becomes the new home point.

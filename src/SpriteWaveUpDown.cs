@@ -172,14 +172,14 @@ namespace DistantGalaxies
                         // The fraction is read before mt advances, so the first frame stays on the
                         // start point. It is not clamped, so after reaching the target the line
                         // keeps going past it until mWait ends the attack.
-                        double tempX = mt / mT;
+                        double fraction = mt / mT;
                         mt += (Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds);
 
                         // Linear interpolation between the dive start and the target, truncated to
                         // whole pixels.
                         nextPosition = Vector2.Zero;
-                        nextPosition.X = (int)(tempX * mPositionDest.X + (1 - tempX) * mPositionOrigAttack.X);
-                        nextPosition.Y = (int)(tempX * mPositionDest.Y + (1 - tempX) * mPositionOrigAttack.Y);
+                        nextPosition.X = (int)(fraction * mPositionDest.X + (1 - fraction) * mPositionOrigAttack.X);
+                        nextPosition.Y = (int)(fraction * mPositionDest.Y + (1 - fraction) * mPositionOrigAttack.Y);
 
                         if(Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 200)
                         {

@@ -74,12 +74,12 @@ namespace DistantGalaxies
             // About a 1% chance per frame (50 in 5000) to fire a chaser bullet.
             if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 50)
             {
-                SpriteBulletChaser theSpriteUFO = new SpriteBulletChaser(true, 2);
+                SpriteBulletChaser theBullet = new SpriteBulletChaser(true, 2);
 
-                theSpriteUFO.LoadContent(mContentManager);
-                theSpriteUFO.Position = new Vector2(this.Position.X + (this.DisplayWidth / 2), this.Position.Y + (this.DisplayHeight / 2));
+                theBullet.LoadContent(mContentManager);
+                theBullet.Position = new Vector2(this.Position.X + (this.DisplayWidth / 2), this.Position.Y + (this.DisplayHeight / 2));
                 
-                SpriteList.Add(theSpriteUFO);
+                SpriteList.Add(theBullet);
             }
 
             base.Update(theGameTime);

@@ -29,7 +29,7 @@ namespace DistantGalaxies
 
         public static ushort[,] mBoundMap;
         
-        static MapData.GFX_BITMAP_DATA m_bmpInfo;
+        static MapData.GFX_BITMAP_DATA mBmpInfo;
 
         private static int mScale;
 
@@ -57,11 +57,11 @@ namespace DistantGalaxies
                 mTileMapWidth = mMap.GetLength(1);
                 mTileMapHeight = mMap.GetLength(0);
 
-                mTileDisplayWidth = m_bmpInfo.TileWidth * mScale;
-                mTileDisplayHeight = m_bmpInfo.TileHeight * mScale;
+                mTileDisplayWidth = mBmpInfo.TileWidth * mScale;
+                mTileDisplayHeight = mBmpInfo.TileHeight * mScale;
 
-                mMapWidthInPixels = mTileMapWidth * m_bmpInfo.TileWidth * mScale;
-                mMapHeightInPixels = mTileMapHeight * m_bmpInfo.TileHeight * mScale;
+                mMapWidthInPixels = mTileMapWidth * mBmpInfo.TileWidth * mScale;
+                mMapHeightInPixels = mTileMapHeight * mBmpInfo.TileHeight * mScale;
             }
         }
 
@@ -101,7 +101,7 @@ namespace DistantGalaxies
 
         static public void Load(short[,] map, ushort[,] boundMap, MapData.GFX_BITMAP_DATA bmpinfo)
         {
-            m_bmpInfo = bmpinfo;
+            mBmpInfo = bmpinfo;
             mMap = (short[,])map.Clone();
             mBoundMap = (ushort[,])boundMap.Clone();
             // Setting Scale recomputes every derived size from the newly loaded map and tile info.
@@ -144,14 +144,14 @@ namespace DistantGalaxies
 
                         // Row-major sheet: with TileCountX 8, value 11 becomes index 10, column 2,
                         // row 1.
-                        int most = index % m_bmpInfo.TileCountX;
-                        int least = index / m_bmpInfo.TileCountX;
+                        int column = index % mBmpInfo.TileCountX;
+                        int row = index / mBmpInfo.TileCountX;
 
-                        int y = most * m_bmpInfo.TileWidth;
-                        int x = least * m_bmpInfo.TileHeight;
+                        int sourceX = column * mBmpInfo.TileWidth;
+                        int sourceY = row * mBmpInfo.TileHeight;
 
                         //calculate tile rectangle
-                        Rectangle tileSourceRectangle = new Rectangle(y, x, m_bmpInfo.TileWidth, m_bmpInfo.TileHeight);
+                        Rectangle tileSourceRectangle = new Rectangle(sourceX, sourceY, mBmpInfo.TileWidth, mBmpInfo.TileHeight);
 
                         spriteBatch.Draw(mTile, tileDestRectangle, tileSourceRectangle, Color.White);
                     }
