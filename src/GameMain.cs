@@ -311,9 +311,9 @@ namespace DistantGalaxies
 
             if (Stats.Level > Settings.LastLevel)
             {
-                int s = (Stats.TotalBullets > 0) ? Stats.TotalBulletsImpact * 100 / Stats.TotalBullets : 0;
+                int totalAccuracy = (Stats.TotalBullets > 0) ? Stats.TotalBulletsImpact * 100 / Stats.TotalBullets : 0;
                 if ((Config.IsTrialStarted == false) && (Stats.Score > 0))
-                    Highscores.AddHighscore(Stats.Score, s, Settings.LastLevel);
+                    Highscores.AddHighscore(Stats.Score, totalAccuracy, Settings.LastLevel);
 
                 Menu.CurrentScreen = Menu.Screen.GameCompleted;
                 GameStatus = Status.MENU;

@@ -157,12 +157,12 @@ namespace DistantGalaxies
             // frame-time jitter makes the orbit position jump.
             double theta = this.mDegree / 180 * Math.PI * this.Speed * (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
-            Vector2 temp = Vector2.Zero;
+            Vector2 nextPosition = Vector2.Zero;
 
-            temp.X = (int)(this.mPosCenter.X + (Math.Cos(theta) * (this.mRadius * Scale)));
-            temp.Y = (int)(this.mPosCenter.Y - (Math.Sin(theta) * (this.mRadius * Scale)));
+            nextPosition.X = (int)(this.mPosCenter.X + (Math.Cos(theta) * (this.mRadius * Scale)));
+            nextPosition.Y = (int)(this.mPosCenter.Y - (Math.Sin(theta) * (this.mRadius * Scale)));
             bool outside;
-            ValidatePosition(theGameTime, temp, out outside);
+            ValidatePosition(theGameTime, nextPosition, out outside);
 
             // Hitting the edge reverses the spin and, when pulsing, forces an immediate timeout
             // into the collapse on the next Update.

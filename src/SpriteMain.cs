@@ -127,7 +127,7 @@ namespace DistantGalaxies
             #region Internal var
             Vector2 valoraux = Vector2.Zero;
             Vector2 direction = Vector2.Zero;
-            int s;
+            int totalAccuracy;
             #endregion
 
             #region Check PU SP down
@@ -253,15 +253,15 @@ namespace DistantGalaxies
                     sprite.StatusCurrent == Status.Idle &&
                     CheckCollision(sprite))
                 {
-                    Vector2 vAuxPosEx = Vector2.Zero;
+                    Vector2 centre = Vector2.Zero;
 
-                    vAuxPosEx.X = this.Position.X + (DisplayWidth / 2);
-                    vAuxPosEx.Y = this.Position.Y + (DisplayHeight / 2);
+                    centre.X = this.Position.X + (DisplayWidth / 2);
+                    centre.Y = this.Position.Y + (DisplayHeight / 2);
 
                     GameMain.Explosion.SetSmall();
-                    GameMain.Explosion.AddParticles(vAuxPosEx);
+                    GameMain.Explosion.AddParticles(centre);
                     GameMain.Smoke.SetSmall();
-                    GameMain.Smoke.AddParticles(vAuxPosEx);
+                    GameMain.Smoke.AddParticles(centre);
                         
                     // Both sprites take damage from each other. A collision with a sprite whose
                     // Damage is 2 or more makes the controller rumble harder.
@@ -280,9 +280,9 @@ namespace DistantGalaxies
                     {
                         // Explode!!!
                         GameMain.Explosion.SetMedium();
-                        GameMain.Explosion.AddParticles(vAuxPosEx);
+                        GameMain.Explosion.AddParticles(centre);
                         GameMain.Smoke.SetMedium();
-                        GameMain.Smoke.AddParticles(vAuxPosEx);
+                        GameMain.Smoke.AddParticles(centre);
 
                         // Whether RandomBetween(0, 1) can return 1 decides whether explosion2 is
                         // ever heard.
@@ -315,13 +315,13 @@ namespace DistantGalaxies
                             // hits from 120 shots gives 30. The check avoids a division by zero
                             // when no shots were fired.
                             if (Stats.TotalBullets > 0)
-                                s = (Stats.TotalBulletsImpact * 100) / Stats.TotalBullets;
+                                totalAccuracy = (Stats.TotalBulletsImpact * 100) / Stats.TotalBullets;
                             else
-                                s = 0;
+                                totalAccuracy = 0;
 
                             // No high score is recorded in trial mode or when the score is zero.
                             if ((Config.IsTrialStarted == false) && (Stats.Score > 0))
-                                Highscores.AddHighscore(Stats.Score, s, Stats.Level);
+                                Highscores.AddHighscore(Stats.Score, totalAccuracy, Stats.Level);
                         }
                         #endregion
                     }

@@ -138,14 +138,14 @@ namespace DistantGalaxies
                         // Fires with 200 chances in 5001 per frame.
                         if (Utils.RandomBetween(0, Constants.Settings.DifficultyBullets) < 200)
                         {
-                            SpriteBulletChaser se = new SpriteBulletChaser(true,7);
-                            se.LoadContent(mContentManager);
+                            SpriteBulletChaser bullet = new SpriteBulletChaser(true,7);
+                            bullet.LoadContent(mContentManager);
                             // This must come after LoadContent, which sets a random speed of
                             // 50-150.
-                            se.Speed = 300;
-                            se.Position = new Vector2(Position.X + DisplayWidth / 2 - se.DisplayWidth / 2,
+                            bullet.Speed = 300;
+                            bullet.Position = new Vector2(Position.X + DisplayWidth / 2 - bullet.DisplayWidth / 2,
                                                  Position.Y + DisplayHeight / 2  );
-                            SpriteList.Add(se);
+                            SpriteList.Add(bullet);
                         }
 
                         // Loops through frames 3 to 6.

@@ -162,13 +162,13 @@ namespace DistantGalaxies
             // After the last wave the carrier explodes and disables itself.
             if(mWaves == 0)
             {
-                Vector2 theCollisionPosition = Vector2.Zero;
-                theCollisionPosition.X = Position.X + DisplayWidth / 2;
-                theCollisionPosition.Y = Position.Y + DisplayHeight / 2;
+                Vector2 theCentre = Vector2.Zero;
+                theCentre.X = Position.X + DisplayWidth / 2;
+                theCentre.Y = Position.Y + DisplayHeight / 2;
                 GameMain.Explosion.SetMedium();
-                GameMain.Explosion.AddParticles(theCollisionPosition);
+                GameMain.Explosion.AddParticles(theCentre);
                 GameMain.Smoke.SetMedium();
-                GameMain.Smoke.AddParticles(theCollisionPosition);
+                GameMain.Smoke.AddParticles(theCentre);
                 mStatus = Status.Disabled;
             }
 
