@@ -260,12 +260,12 @@ namespace DistantGalaxies
 
                     case Constants.Live.oTERRESTRIAL_TANK1:
                         Surface.mBoundMap[row, j] = 0;
-                        SpriteTerrestrial wavet;
-                        wavet = new SpriteTerrestrial(1);
-                        wavet.LoadContent(content);
-                        wavet.Position = new Vector2(j * Surface.TileDisplayWidth,
-                                      Position.Y - wavet.DisplayHeight);
-                        SpriteList.Add(wavet);
+                        SpriteTerrestrial tank;
+                        tank = new SpriteTerrestrial(1);
+                        tank.LoadContent(content);
+                        tank.Position = new Vector2(j * Surface.TileDisplayWidth,
+                                      Position.Y - tank.DisplayHeight);
+                        SpriteList.Add(tank);
                         break;
 
                     case Constants.Live.oFIREBOUNCERLAUNCHERRIGHT:   // launcher from left to right
@@ -352,13 +352,13 @@ namespace DistantGalaxies
 
                     case Constants.Live.oTERRESTRIAL_TANK2:
                         Surface.mBoundMap[row, j] = 0;
-                        wavet = new SpriteTerrestrial(2);
+                        tank = new SpriteTerrestrial(2);
 
-                        wavet.LoadContent(content);
-                        wavet.Position = new Vector2(j * Surface.TileDisplayWidth,
-                                      Position.Y - wavet.DisplayHeight);
+                        tank.LoadContent(content);
+                        tank.Position = new Vector2(j * Surface.TileDisplayWidth,
+                                      Position.Y - tank.DisplayHeight);
 
-                        SpriteList.Add(wavet);
+                        SpriteList.Add(tank);
                         break;
 
                     case Constants.Live.oUFOLAUNCHER_CARRIER2:

@@ -1,5 +1,6 @@
 #region Using Statements
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 #endregion
 
@@ -30,7 +31,7 @@ namespace DistantGalaxies
             mWait           = 3000;
         }
 
-        public void LoadContent(Microsoft.Xna.Framework.Content.ContentManager theContentManager)
+        public void LoadContent(ContentManager theContentManager)
         {
             LoadContent(theContentManager, "Sprites/alien", 2);
 			
@@ -72,7 +73,6 @@ namespace DistantGalaxies
                         // After a firing period there is a 50/50 chance of going idle or firing
                         // again, always for 2-5 s, depending on whether RandomBetween's upper
                         // bound is inclusive.
-                        mStatusCustom = StatusCustom.sFIRINGBULLETS;
                         mElapsed = 0;
                         mWait = 2000 + 1000 * Utils.RandomBetween(0, 3);
                         if (Utils.RandomBetween(0, 1) == 0) mStatusCustom = StatusCustom.sIDLE; 
